@@ -1,0 +1,198 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using SeatingArrangementLibrary;
+
+namespace SeatingArrangement
+{
+    public class StartSeatArr
+    {
+        static Form application, splashScreen;
+
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            createRequiredFolders();
+            updateDllFile();
+
+            application = getFormFromDllFile("SeatingArrangement.SeatArrMain");
+            if (application != null) {
+                try{
+                    Application.Run(application);
+                } catch (Exception ex) {
+                    MessageBox.Show(ex.ToString());
+                }
+            }
+        }
+
+        static Form getFormFromDllFile(string className)
+        {
+            Form formToLoad = null;
+            try
+            {
+                Assembly assembly = Assembly.LoadFile(ExecutableDllFilePath);
+                formToLoad = assembly.CreateInstance(className) as Form;
+            }
+            catch (BadImageFormatException ee_Bad)
+            {
+                File.Delete(ExecutableDllFilePath);
+                if (File.Exists(ExecutableDllFilePath + ".bak")) File.Move(ExecutableDllFilePath + ".bak", ExecutableDllFilePath);
+            }
+            catch (Exception exp)
+            {
+                MessageBox.Show(exp.ToString());
+            }
+            return formToLoad;
+        }
+
+        /// <summary>
+        /// createRequiredFolders
+        /// </summary>
+        static void createRequiredFolders()
+        {
+            if (!Directory.Exists(DownloadedUpdatesFolder))
+            {
+                Directory.CreateDirectory(DownloadedUpdatesFolder);
+            }
+
+            bool copyNewDllFile = false;
+
+            if (File.Exists(ExecutableDllFilePath))
+            {
+                System.Diagnostics.FileVersionInfo fvm_Installed = System.Diagnostics.FileVersionInfo.GetVersionInfo(InstalledDllFilePath);
+                System.Diagnostics.FileVersionInfo fvm_Executable = System.Diagnostics.FileVersionInfo.GetVersionInfo(ExecutableDllFilePath);
+
+                Version v_Installed = new Version(fvm_Installed.FileVersion);
+                Version v_Executable = new Version(fvm_Executable.FileVersion);
+
+                //if the bin version is older than the installed version then need to copy over it
+                if (v_Installed.CompareTo(v_Executable) > 0)
+                {
+                    try
+                    {
+                        Console.Write("Deleting older dll file at {0}... ", ExecutableDllFilePath);
+                        File.Delete(ExecutableDllFilePath);
+                        Console.WriteLine("Deleted!");
+                    }
+                    catch
+                    {
+                        Console.WriteLine("Failed!");
+                    }
+                }
+            }
+
+            if (copyNewDllFile || !File.Exists(ExecutableDllFilePath))
+            {
+                copyDllFileToExecutableFolder(InstalledDllFilePath, true);
+            }
+        }
+
+        /// <summary>
+        /// copyDllFileToExecutableFolder
+        /// </summary>
+        /// <param name="sourceFilename"></param>
+        /// <param name="doOnlyIfNewer"></param>
+        static void copyDllFileToExecutableFolder(string sourceFilename, bool doOnlyIfNewer)
+        {
+            if ( File.Exists(ExecutableDllFilePath) )
+            {
+                if (doOnlyIfNewer)
+                {
+                    System.Diagnostics.FileVersionInfo fvm_Installed = System.Diagnostics.FileVersionInfo.GetVersionInfo(sourceFilename);
+                    System.Diagnostics.FileVersionInfo fvm_Executable = System.Diagnostics.FileVersionInfo.GetVersionInfo(ExecutableDllFilePath);
+
+                    Version v_Installed = new Version(fvm_Installed.FileVersion);
+                    Version v_Executable = new Version(fvm_Executable.FileVersion);
+
+                    //if equel or older than the bin version 
+                    if (v_Installed <= v_Executable) return;
+                }
+                File.Copy(ExecutableDllFilePath, ExecutableDllFilePath + ".bak", true);
+            }
+
+            File.Copy(sourceFilename, ExecutableDllFilePath, true);
+            File.SetAttributes(ExecutableDllFilePath, FileAttributes.Normal);
+        }
+
+        /// <summary>
+        /// updateDllFile
+        /// </summary>
+        static void updateDllFile()
+        {
+            string[] downloadedPCG = Directory.GetFiles(DownloadedUpdatesFolder, DllFileName);
+            if (downloadedPCG.Length > 0)
+            {
+                try
+                {
+                    //There can be only one downloaded installation file at a time.
+
+                    string fileName = downloadedPCG[0];
+
+                    copyDllFileToExecutableFolder(fileName, true);
+
+                    File.Delete(fileName);
+                }
+                catch (Exception exp)
+                {
+                    MessageBox.Show(exp.ToString(), "Failed to Update DLL File");
+                }
+            }
+        }
+
+        /// <summary>
+        /// CommonApplicationPath
+        /// </summary>
+        public static string CommonApplicationPath
+        {
+            get {
+                string commonAppDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Path.DirectorySeparatorChar + Application.ProductName;
+                return commonAppDataPath;
+            }
+        }
+
+        /// <summary>
+        /// InstalledDllFilePath
+        /// </summary>
+        public static string InstalledDllFilePath
+        {
+            get { return Application.StartupPath + Path.DirectorySeparatorChar + DllFileName; }
+        }
+
+        /// <summary>
+        /// DLL File Name
+        /// </summary>
+        public static string DllFileName
+        {
+            get { return "SeatArrLib" + ".dll"; }
+        }
+
+        public static string ExecutableDllFolder
+        {
+            get { return CommonApplicationPath + Path.DirectorySeparatorChar + "Bin"; }
+        }
+
+
+        /// <summary>
+        /// DownloadedUpdatesFolder
+        /// </summary>
+        public static string DownloadedUpdatesFolder
+        {
+            get {
+                return CommonApplicationPath + Path.DirectorySeparatorChar + "Bin" + Path.DirectorySeparatorChar + "Updates";
+            }
+        }
+
+        /// <summary>
+        /// ExecutableDllFilePath
+        /// </summary>
+        public static string ExecutableDllFilePath
+        {
+            get
+            {
+                return CommonApplicationPath + Path.DirectorySeparatorChar + "Bin" + Path.DirectorySeparatorChar + DllFileName;
+            }
+        }
+    }
+}
