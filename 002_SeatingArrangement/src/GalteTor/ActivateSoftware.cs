@@ -8,7 +8,7 @@ using System.Media;
 using System.Collections.Specialized;
 using System.Xml;
 
-namespace GalteTor
+namespace SeatingArrangement
 {
     public class ActivateSoftware : Form
     {

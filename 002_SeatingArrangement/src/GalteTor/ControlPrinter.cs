@@ -4,7 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-namespace GalteTor
+namespace SeatingArrangement
 {
 	public class ControlPrinter
 	{

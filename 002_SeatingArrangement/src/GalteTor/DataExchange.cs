@@ -6,7 +6,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Net.Cache;
 
-namespace GalteTor
+namespace SeatingArrangement
 {
     public class DataExchange
     {

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing.Printing;
 
-namespace GalteTor
+namespace SeatingArrangement
 {
 	public class FloorPlanPrinter : ControlPrinter
 	{

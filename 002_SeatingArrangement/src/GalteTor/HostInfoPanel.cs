@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace GalteTor
+namespace SeatingArrangement
 {
 	public class HostInfoPanel : System.Windows.Forms.UserControl, IEventPropertiesPanel
 	{
@@ -93,7 +93,7 @@ namespace GalteTor
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.dtpRsvpByDate = new System.Windows.Forms.DateTimePicker();
 			this.label2 = new System.Windows.Forms.Label();
-			this.adcHostAddress = new GalteTor.AddressControl();
+			this.adcHostAddress = new AddressControl();
 			this.groupBox2.SuspendLayout();
 			this.groupBox1.SuspendLayout();
 			this.SuspendLayout();

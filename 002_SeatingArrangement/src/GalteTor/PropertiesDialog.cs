@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-namespace GalteTor {
+namespace SeatingArrangement {
 	public class PropertiesDialog : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.SplitContainer splitContainer1;
@@ -177,7 +177,7 @@ namespace GalteTor {
 			this.pnlButtons = new System.Windows.Forms.Panel();
 			this.btCancel = new System.Windows.Forms.Button();
 			this.btOk = new System.Windows.Forms.Button();
-			this.helpPanel = new GalteTor.DialogHelpPanel();
+			this.helpPanel = new DialogHelpPanel();
 			this.splitContainer1.Panel1.SuspendLayout();
 			this.splitContainer1.Panel2.SuspendLayout();
 			this.splitContainer1.SuspendLayout();

@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace GalteTor {
+namespace SeatingArrangement {
 	public abstract class RubberBand 
 	{
 		#region Protected Properties

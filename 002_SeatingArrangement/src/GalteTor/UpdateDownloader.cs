@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Net;
 using System.Windows.Forms;
-namespace GalteTor {
+namespace SeatingArrangement {
     public class UpdateDownloader : ProgressDialogBase {
         private const string BUTTON_TEXT_OK     = "OK";
         private const string BUTTON_TEXT_CANCEL = "Cancel";
