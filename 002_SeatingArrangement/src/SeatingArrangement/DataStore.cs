@@ -326,7 +326,7 @@ namespace SeatingArrangement
 
                 AgeGroup ag = AgeGroup.Adults;
                 // A missing AgeGroup attribute throws inside the try, and the party falls back to
-                // Adults. The value is parsed but not passed on to the party.
+                // Adults.
                 try
                 {
                     ag = (AgeGroup)Enum.Parse(typeof(AgeGroup), xn.Attributes["AgeGroup"].Value);
@@ -341,6 +341,7 @@ namespace SeatingArrangement
                 GuestParty gp = new GuestParty(name, groupsize, 0);
 
                 gp.RemoveAll();
+                gp.AgeGroup = ag;
                 gp.PrimaryGroup = xn["PrimaryGroup"].InnerText;
                 gp.SocialGroup = xn["SocialGroup"].InnerText;
                 gp.SeatingPreferences = (SeatingPreferences)Enum.Parse(typeof(SeatingPreferences), 
@@ -354,12 +355,13 @@ namespace SeatingArrangement
                         xnGuestInfo["AgeGroup"].InnerText);
                     string n = xnGuestInfo.Attributes["Name"].Value;
                     GuestInfo gi = new GuestInfo (gp, age, n);
-                    if (xnGuestInfo.Attributes["IsModified"] != null)
-                        gi.IsDefault = bool.Parse(xnGuestInfo.Attributes["IsModified"].Value);
                     gi.Comments = xnGuestInfo["Comments"].InnerText;
                     // 0 or less means not seated. Seats are assigned in LoadEvent only after all
                     // tables are loaded.
                     gi.SeatedAtTable = Convert.ToInt32 (xnGuestInfo["SeatedAtTable"].InnerText);
+                    // Applied last, because the Comments and SeatedAtTable setters clear IsDefault.
+                    if (xnGuestInfo.Attributes["IsDefault"] != null)
+                        gi.IsDefault = bool.Parse(xnGuestInfo.Attributes["IsDefault"].Value);
                     gp.Add (gi);                    
                 } // END GuestInfo Loop
                 gl.AddGuestParty (gp);

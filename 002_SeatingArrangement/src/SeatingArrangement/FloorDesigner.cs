@@ -181,10 +181,12 @@ namespace SeatingArrangement {
 
             this.toolBox = new FloorPlanToolBox();
             // These casts assume the toolbox returns ToolBoxButton items for these tools; any
-            // other item type throws InvalidCastException.
-            this.tbbZoomIn = (ToolBoxButton) this.toolBox.GetToolStripItem(ToolBoxTools.ZoomIn);
-            this.tbbZoomOut = (ToolBoxButton) this.toolBox.GetToolStripItem(ToolBoxTools.ZoomOut) ;
-            this.tbbZoomFit = (ToolBoxButton) this.toolBox.GetToolStripItem(ToolBoxTools.ZoomFit) ;
+            // other item type throws InvalidCastException. Only an item tagged with exactly the
+            // tool matches (ZoomIn and ZoomOut share bits with SelectionRect and AddBar), so a
+            // toolbox without zoom buttons leaves these null.
+            this.tbbZoomIn = (ToolBoxButton) this.toolBox.GetToolStripItems(ToolBoxTools.ZoomIn).Find(tsi => (ToolBoxTools) tsi.Tag == ToolBoxTools.ZoomIn);
+            this.tbbZoomOut = (ToolBoxButton) this.toolBox.GetToolStripItems(ToolBoxTools.ZoomOut).Find(tsi => (ToolBoxTools) tsi.Tag == ToolBoxTools.ZoomOut) ;
+            this.tbbZoomFit = (ToolBoxButton) this.toolBox.GetToolStripItems(ToolBoxTools.ZoomFit).Find(tsi => (ToolBoxTools) tsi.Tag == ToolBoxTools.ZoomFit) ;
             toolBox.Dock = System.Windows.Forms.DockStyle.Left;
             this.Controls.Add(this.toolBox);
             this.toolBox.ToolBoxClicked += new ToolBoxToolClickedDelegate(this.toolBox_ToolBoxClicked);
@@ -486,8 +488,8 @@ namespace SeatingArrangement {
         private void floorPlan_ZoomLevelChanged(object o, ZoomLevelChangedEventArgs e)
         {
             // With 5 zoom levels, index 4 disables zoom in and index 0 disables zoom out.
-            this.tbbZoomIn.Enabled = e.ZoomLevelIndex < e.ZoomLevels.Length - 1 ;
-            this.tbbZoomOut.Enabled = e.ZoomLevelIndex > 0 ;
+            if (this.tbbZoomIn != null) this.tbbZoomIn.Enabled = e.ZoomLevelIndex < e.ZoomLevels.Length - 1 ;
+            if (this.tbbZoomOut != null) this.tbbZoomOut.Enabled = e.ZoomLevelIndex > 0 ;
             // Unlike the mouse and selection events, this one is re-raised with the designer as
             // sender.
             if (this.zoomLevelChangedHandler != null) this.zoomLevelChangedHandler(this, e) ;

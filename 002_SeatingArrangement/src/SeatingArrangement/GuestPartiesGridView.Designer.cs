@@ -454,7 +454,10 @@ namespace SeatingArrangement
             dataGridView1.Columns["ColNumChildren"].DisplayIndex        = displayIndex++;
             dataGridView1.Columns["EditGuestsButtons"].DisplayIndex     = displayIndex++;
             dataGridView1.Columns["SeatedImage"].DisplayIndex           = displayIndex++;
-            dataGridView1.Columns["IsSeated"].DisplayIndex              = displayIndex++;
+            // Under Mono the bound columns are regenerated without the ones another column
+            // already shows, so IsSeated (shown by SeatedImage) may be missing.
+            if (dataGridView1.Columns["IsSeated"] != null)
+                dataGridView1.Columns["IsSeated"].DisplayIndex          = displayIndex++;
             dataGridView1.Columns["IsRsvp"].DisplayIndex                = displayIndex++;
             dataGridView1.Columns["Email"].DisplayIndex                 = displayIndex++;
             dataGridView1.Columns["Email"].Width = 125;
@@ -480,6 +483,9 @@ namespace SeatingArrangement
             else if (rbGroups.Checked) SortByGroups();
 
             isUpdating = true;
+            // Refilled silently and then reset in one go: under Mono the grid fails on the
+            // position changes that adding rows one by one raises.
+            this.guests.RaiseListChangedEvents = false;
             this.guests.Clear();
             GuestParty gp;
             Boolean    isDefault;
@@ -488,6 +494,8 @@ namespace SeatingArrangement
                 gp = g;
                 guests.Add(gp);
             }
+            this.guests.RaiseListChangedEvents = true;
+            this.guests.ResetBindings();
 
             resetColumns();
 
@@ -784,6 +792,7 @@ namespace SeatingArrangement
                     listColPrimaryGroup.HeaderText = "Primary Group";
                     listColPrimaryGroup.DataPropertyName = "PrimaryGroup";
                     listColPrimaryGroup.DataSource = eventInfo.PrimaryGroups;
+                    listColPrimaryGroup.DisplayMember = listColPrimaryGroup.ValueMember = "Name";
                     dataGridView1.Columns.Add(listColPrimaryGroup);
 
                     // Add Social Groups open ended combo box column

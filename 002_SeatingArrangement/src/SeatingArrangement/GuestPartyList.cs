@@ -18,6 +18,7 @@ namespace SeatingArrangement
 		private EventHandler SocialGroupAddedEvent;
 		private List<GuestParty> guests = new List<GuestParty> ();
 		private SortedList<string, string> distinctSocialGroups = new SortedList<string, string>();
+		private EventInfo eventInfo = null;
         /// <summary>
         /// While true, the added and social-group events are held back; EndUpdate raises each once
         /// to cover the whole batch.
@@ -86,8 +87,9 @@ namespace SeatingArrangement
 		{
 			set
 			{
-				// Only parties already in the list get the value; parties added later keep
-				// whatever EventInfo they carry.
+				// Parties already in the list get the value now; AddGuestParty gives it to
+				// parties added later.
+				eventInfo = value;
 				foreach (GuestParty gp in this.guests)
 					gp.EventInfo = value;
 			}
@@ -122,6 +124,8 @@ namespace SeatingArrangement
              if (guests.Contains(gp)) return;
 
 			this.guests.Add (gp);
+			if (eventInfo != null)
+				gp.EventInfo = eventInfo;
 			// The handler is never detached, including on removal or Clear, so a removed party
 			// that changes still raises GuestPartyModified from this list.
 			gp.GuestsInfoModified += new EventHandler (gp_GuestsInfoModified);
@@ -164,10 +168,10 @@ namespace SeatingArrangement
 		/// <summary>
 		/// Counts the total number of adults.
 		/// </summary>
-		/// <returns>The count of all <see cref="AgeGroup.Adult">Adults</see>.</returns>
+		/// <returns>The count of all guests not in <see cref="AgeGroup.Children">Children</see>.</returns>
 		public int CountAdults (bool isRsvpOnly)
 		{
-			int count = this.countGuests (AgeGroup.Adult, isRsvpOnly);
+			int count = this.countGuests (AgeGroup.ChildrenWithParents | AgeGroup.YoungAdults | AgeGroup.Adults | AgeGroup.Elderly, isRsvpOnly);
 			return count;
 		}
 
@@ -187,12 +191,12 @@ namespace SeatingArrangement
 		/// <returns>The count of all <see cref="AgeGroup">ages</see>.</returns>
 		public int CountGuests (bool isRsvpOnly)
 		{
-			int count = this.countGuests (AgeGroup.Adult | AgeGroup.Children, isRsvpOnly);
+			int count = this.countGuests (AgeGroup.Children | AgeGroup.ChildrenWithParents | AgeGroup.YoungAdults | AgeGroup.Adults | AgeGroup.Elderly, isRsvpOnly);
 			return count;
 		}
 
         /// <summary>
-        /// ageGroups is a flag mask, so Adult | Children matches either. With isRsvpOnly false
+        /// ageGroups is a flag mask, so Adults | Children matches either. With isRsvpOnly false
         /// every guest counts; with true, only guests of parties whose IsRsvp is true.
         /// </summary>
         private int countGuests(AgeGroup ageGroups, bool isRsvpOnly)

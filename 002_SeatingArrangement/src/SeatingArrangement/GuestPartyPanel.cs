@@ -160,6 +160,7 @@ namespace SeatingArrangement
 
                 guestParty = group;
 
+                cbPrimaryGroup.DisplayMember = cbPrimaryGroup.ValueMember = "Name";
                 cbPrimaryGroup.DataSource = group.EventInfo.PrimaryGroups;
                 // Social groups already used by other guests are offered as suggestions. The combo
                 // still accepts free text.

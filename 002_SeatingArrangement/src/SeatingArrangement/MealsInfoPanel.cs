@@ -175,7 +175,8 @@ namespace SeatingArrangement
 		}
 		/// <summary>
 		/// Replaces the whole Meals collection with the list-box contents, so a delete in the panel
-		/// is a delete in the data. Non-EventInfo state changes nothing.
+		/// is a delete in the data, and marks the event modified. Non-EventInfo state changes
+		/// nothing.
 		/// </summary>
 		public void UpdateDataSource(object state)
 		{
@@ -187,6 +188,7 @@ namespace SeatingArrangement
 				{
 					eventInfo.Meals.Add( o as MealInfo);
 				}
+				eventInfo.IsModified = true;
 			}
 		}
         public string HelpMessage

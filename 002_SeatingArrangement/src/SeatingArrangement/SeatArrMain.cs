@@ -1169,8 +1169,8 @@ namespace SeatingArrangement {
          if( ea.PropertyInfo.Name == "IsRsvp" ) {
             string value = ea.InputValue.ToUpper();
             // Input is upper-cased so yes, True and 1 match in any case. A value that is not part
-            // of that list parses as false.
-            if( "YES,TRUE,1".IndexOf( value ) > -1 ) ea.ParsedValue = true; else ea.ParsedValue = false;
+            // of that list, an empty one included, parses as false.
+            if( Array.IndexOf( new string[] { "YES", "TRUE", "1" }, value ) > -1 ) ea.ParsedValue = true; else ea.ParsedValue = false;
          }
       }
       #endregion import event handlers
@@ -2096,7 +2096,7 @@ namespace SeatingArrangement {
       /// The window is non-modal, and the check starts after it is shown.
       /// </summary>
       private void showCheckForSoftwareUpdateDialog() {
-         UpdateDownloader updateDownloader = new UpdateDownloader( this );
+         SoftwareUpdateDownloader updateDownloader = new SoftwareUpdateDownloader( this );
          updateDownloader.StartPosition = FormStartPosition.CenterParent;
          updateDownloader.Show();
          updateDownloader.CheckForUpdates();
@@ -2107,7 +2107,7 @@ namespace SeatingArrangement {
       /// check.
       /// </summary>
       private void showDownloadSoftwareUpdateDialog() {
-         UpdateDownloader updateDownloader = new UpdateDownloader( this );
+         SoftwareUpdateDownloader updateDownloader = new SoftwareUpdateDownloader( this );
          updateDownloader.StartPosition = FormStartPosition.CenterParent;
          updateDownloader.Show();
          updateDownloader.FileVersionToDownload = SoftwareUpdateChecker.NewVersion.ToString();

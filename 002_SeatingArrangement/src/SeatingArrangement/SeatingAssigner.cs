@@ -315,7 +315,7 @@ namespace SeatingArrangement
                 if (gtn.Type == GroupsTreeNodeType.GuestParty)
                 {
                     if (gtn.GuestParty.IsSeated && !cbShowSeated.Checked)
-                        treeView1.Nodes.Remove(gtn);
+                        gtn.Remove();
                 }
             }
         }

@@ -112,7 +112,7 @@ namespace SeatingArrangement
 
         private void InitializeComponent()
         {
-            this.webBrowser1 = new System.Windows.Forms.WebBrowser();
+            this.webBrowser1 = new WebBrowser();
             this.btPrevOffer = new System.Windows.Forms.Button();
             this.btClose = new System.Windows.Forms.Button();
             this.btNextOffer = new System.Windows.Forms.Button();

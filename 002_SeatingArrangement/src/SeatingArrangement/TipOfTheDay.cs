@@ -184,7 +184,7 @@ namespace SeatingArrangement
         private void InitializeComponent()
         {
             this.panel1 = new System.Windows.Forms.Panel();
-            this.webBrowser1 = new System.Windows.Forms.WebBrowser();
+            this.webBrowser1 = new WebBrowser();
             this.cbShowOnStartup = new System.Windows.Forms.CheckBox();
             this.btClose = new System.Windows.Forms.Button();
             this.btNextTip = new System.Windows.Forms.Button();
