@@ -64,12 +64,12 @@ class Handler(BaseHTTPRequestHandler):
     def do_POST(self):
         host, path, _ = self.target()
         length = int(self.headers.get("Content-Length", "0"))
-        values = urllib.parse.parse_qs(self.rfile.read(length).decode("utf-8"))
+        values = urllib.parse.parse_qs(self.rfile.read(length).decode("utf-8"), keep_blank_values=True)
         if host == "data.planner-help.example" and path.startswith("/sa7/register_event/"):
             with open(self.server.records, "a", encoding="utf-8") as f:
                 f.write("# %s\n" % datetime.datetime.now().isoformat(timespec="seconds"))
                 for key, value in values.items():
-                    f.write("%s\t%s\n" % (key, value[0]))
+                    f.write("%s\t%s\n" % (key, value[0].replace("\r", "").replace("\n", "\\n")))
             return self.answer(200, "OK")
         if host == "data.floorplans.example" and path.startswith("/activate/"):
             return self.answer(200, REFUSAL, "text/xml; charset=utf-8")

@@ -1574,11 +1574,12 @@ namespace SeatingArrangement {
       }
 
       private void mmiHelpContents_Click( object sender, System.EventArgs e ) {
-         Help.ShowHelp( this, this.helpChmFile, HelpNavigator.TableOfContents );
+         // Mono's ShowHelp overloads that take a HelpNavigator do nothing; the plain one opens the file.
+         Help.ShowHelp( this, this.helpChmFile );
       }
 
       private void mmiHelpIndex_Click( object sender, System.EventArgs e ) {
-         Help.ShowHelp( this, this.helpChmFile, HelpNavigator.Index );
+         Help.ShowHelp( this, this.helpChmFile );
       }
 
       private void mmiHelpRegisterSoftware_Click( object sender, System.EventArgs e ) {

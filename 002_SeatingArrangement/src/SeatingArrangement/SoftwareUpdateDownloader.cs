@@ -212,7 +212,8 @@ namespace SeatingArrangement
 
         private void softwareUpdateChecker_CheckCompleted( object sender, EventArgs e )
         {
-            if ( this.InvokeRequired ) this.Invoke( new MethodInvoker( this.updateGuiPostCheckForUpdates ) );
+            // A closed dialog stays subscribed; under Mono InvokeRequired is still true for it.
+            if ( this.InvokeRequired && this.IsHandleCreated ) this.Invoke( new MethodInvoker( this.updateGuiPostCheckForUpdates ) );
             else this.updateGuiPostCheckForUpdates();
         }
 
