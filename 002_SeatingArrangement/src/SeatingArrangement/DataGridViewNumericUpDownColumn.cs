@@ -49,6 +49,17 @@ namespace SeatingArrangement
         }
 
         /// <summary>
+        /// Under Mono only the grid's own cells take their editing control away when the edit
+        /// ends, so the spinner is hidden here.
+        /// </summary>
+        public override void DetachEditingControl()
+        {
+            base.DetachEditingControl();
+            if (Type.GetType("Mono.Runtime") != null && DataGridView != null && DataGridView.EditingControl != null)
+                DataGridView.EditingControl.Visible = false;
+        }
+
+        /// <summary>
         /// Typing a digit on the cell starts the edit, as in a text cell.
         /// </summary>
         public override bool KeyEntersEditMode(KeyEventArgs e)

@@ -33,7 +33,7 @@ namespace SeatingArrangement
         /// </summary>
         private void InitializeComponent()
         {
-            this.dataGridView1 = new System.Windows.Forms.DataGridView();
+            this.dataGridView1 = new MonoNewRowDataGridView();
             this.panel1 = new System.Windows.Forms.Panel();
             this.btDeleteGuests = new System.Windows.Forms.Button();
             this.btAddGuests = new System.Windows.Forms.Button();
@@ -204,6 +204,9 @@ namespace SeatingArrangement
         {
             // Required for Windows Form Designer support.
 			InitializeComponent();
+            // Under Mono the grid rebinds when its handle is created and regenerates the bound
+            // columns without the set-up below; creating the handle first keeps it.
+            IntPtr handle = dataGridView1.Handle;
 
             dataGridView1.SuspendLayout();
 
@@ -484,7 +487,9 @@ namespace SeatingArrangement
 
             isUpdating = true;
             // Refilled silently and then reset in one go: under Mono the grid fails on the
-            // position changes that adding rows one by one raises.
+            // position changes that adding rows one by one raises. Its new row is taken away
+            // meanwhile: the reset would move the current cell onto it and add a party.
+            dataGridView1.AllowUserToAddRows = false;
             this.guests.RaiseListChangedEvents = false;
             this.guests.Clear();
             GuestParty gp;
@@ -496,6 +501,7 @@ namespace SeatingArrangement
             }
             this.guests.RaiseListChangedEvents = true;
             this.guests.ResetBindings();
+            dataGridView1.AllowUserToAddRows = true;
 
             resetColumns();
 
@@ -564,7 +570,8 @@ namespace SeatingArrangement
 
             if      ( dataGridView1.Columns[e.ColumnIndex].Name ==  colImageSeated.Name)
             {
-                if (gp != null && (Boolean)e.Value)
+                // Under Mono a row being added may still hold the column's default image.
+                if (gp != null && e.Value is Boolean && (Boolean)e.Value)
                     e.Value = Properties.Resources.IconCheckMark16;
                 else
                     e.Value = Properties.Resources.IconBlank16;
@@ -673,6 +680,11 @@ namespace SeatingArrangement
 
         private void dataGridView1_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
+            // Under Mono a combo box cell with a DataSource opens on the first item, not on the
+            // cell's value, and leaving the cell would store that item.
+            ComboBox listComboBox = e.Control as ComboBox;
+            if (listComboBox != null && listComboBox.DataSource != null)
+                listComboBox.SelectedValue = dataGridView1.CurrentCell.Value;
             if (dataGridView1.CurrentCell.OwningColumn.Name == listColSocialGroup.Name)
             {
                 ComboBox comboBox = e.Control as ComboBox;

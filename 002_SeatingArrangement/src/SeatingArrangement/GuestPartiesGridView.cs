@@ -35,5 +35,22 @@ namespace SeatingArrangement
         public event EventHandler DeleteGuestsClicked;
 
         #endregion
+
+        /// <summary>
+        /// Under Mono a bound grid adds a list item as soon as its new row is entered, and fails
+        /// when it removes the placeholder row that holds the current cell; the cell is moved off
+        /// that row meanwhile.
+        /// </summary>
+        private class MonoNewRowDataGridView : DataGridView
+        {
+            protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+            {
+                if (Type.GetType("Mono.Runtime") == null) { base.OnUserAddedRow(e); return; }
+                int column = CurrentCellAddress.X;
+                CurrentCell = null;
+                base.OnUserAddedRow(e);
+                CurrentCell = this[column, NewRowIndex];
+            }
+        }
     }
 }
