@@ -21,6 +21,9 @@ namespace SeatingArrangement {
 
 			btCancel.Click += new System.EventHandler(this.btCancel_Click);
 			btOk.Click += new EventHandler(btOk_Click);
+			// Mono closes a modal form as soon as a button sets its DialogResult, before the Click
+			// handler validates, so OK sets the result itself once the input is valid.
+			btOk.DialogResult = DialogResult.None;
 
 			HelpText = "";
 			Size s = helpPanel.Size;
@@ -134,7 +137,7 @@ namespace SeatingArrangement {
 
 			validationMethod(this, vea);
 			isValid = vea.IsValid;
-			if (isValid) Close();
+			if (isValid) DialogResult = DialogResult.OK;
 			else
 			{
 				System.Media.SystemSounds.Hand.Play();
