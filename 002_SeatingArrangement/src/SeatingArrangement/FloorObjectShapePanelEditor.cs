@@ -46,6 +46,13 @@ namespace SeatingArrangement
         public FloorObjectShape Shape
         {
             get { return shape; }
+            set
+            {
+                // Checking the other button raises ShapeChanged; the current one raises nothing.
+                rbRectangle.Checked = value == FloorObjectShape.Rectangle;
+                rbRound.Checked = value == FloorObjectShape.Round;
+                shape = value;
+            }
         }
 
         private void rb_CheckedChanged(object sender, EventArgs e)

@@ -142,6 +142,7 @@ namespace SeatingArrangement
                 veLabelColor.Value = style.LabelColor;
                 veFloorObjectPattern.Value = style.Pattern;
                 veFont.Value = style.Font;
+                pnlShape.Shape = style.Shape;
                 
                 pnlSize.FloorObjectWidth = style.Width;
                 pnlSize.FloorObjectHeight = style.Height;
