@@ -1,0 +1,224 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SeatingArrangement.Tests
+{
+    /// <summary>
+    /// Main-window jobs as SeatArrMain joins them: the task manager toggle, the Edit Guests grid
+    /// (load, shown, combo, spinner and new-row edits, leaving the view), OK of a property dialog
+    /// and the shape editor of the floor object properties.
+    /// </summary>
+    public class MainWindowJobsTests_g2
+    {
+        static T Field<T>(object owner, string name)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (fi != null) return (T)fi.GetValue(owner);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        static EventInfo Load(string file)
+        {
+            return DataStore.LoadEvent(Path.Combine(Application.StartupPath, file));
+        }
+
+        static int RowOf(DataGridView dgv, string partyName)
+        {
+            foreach (DataGridViewRow row in dgv.Rows)
+            {
+                GuestParty gp = row.DataBoundItem as GuestParty;
+                if (gp != null && gp.Name == partyName) return row.Index;
+            }
+            return -1;
+        }
+
+        [Fact]
+        public void TaskManagerHidesAndShowsFromTheViewMenuAndTheToolBox()
+        {
+            using (SeatArrMain main = new SeatArrMain())
+            {
+                main.IsTaskBarVisible = true;
+                ToolStripMenuItem menuItem = Field<ToolStripMenuItem>(main, "mmiViewTaskManager");
+                ToolStripButton button = Field<SeatArrToolBox>(main, "toolBox").TaskManager;
+
+                menuItem.PerformClick();
+                Assert.False(main.IsTaskBarVisible);
+                Assert.False(menuItem.Checked);
+                Assert.False(button.Checked);
+
+                // The tool box raises ToolBoxClicked for the button, as a click on the strip does.
+                typeof(ToolBoxBase).GetMethod("OnToolBoxClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Field<SeatArrToolBox>(main, "toolBox"), new object[] { button });
+                Assert.True(main.IsTaskBarVisible);
+                Assert.True(menuItem.Checked);
+                Assert.True(button.Checked);
+            }
+        }
+
+        [Fact]
+        public void LoadingTheSampleRefillsTheGuestGridAndLeavingEditGuestsKeepsItsEdits()
+        {
+            using (SeatArrMain main = new SeatArrMain())
+            {
+                // As File > Load Sample File: the grid still holds the other event's rows.
+                main.EventInfo = Load("newevent.xml");
+                main.EventInfo = Load("sample.xml");
+                main.Mode = SeatingArrangementMode.EditGuests;
+
+                GuestPartiesGridView grid = Field<GuestPartiesGridView>(main, "guestPartiesGridView");
+                DataGridView dgv = Field<DataGridView>(grid, "dataGridView1");
+                Assert.Equal(main.EventInfo.Guests.Count + 1, dgv.Rows.Count);
+
+                // A row deleted in the grid (row header, Delete key) leaves the event when the
+                // view is left.
+                int count = main.EventInfo.Guests.Count;
+                string name = ((GuestParty)dgv.Rows[0].DataBoundItem).Name;
+                dgv.Rows[0].Selected = true;
+                typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(dgv, new object[] { Keys.Delete });
+                Assert.Equal(count, main.EventInfo.Guests.Count);
+                main.Mode = SeatingArrangementMode.ReportGuestList;
+                Assert.Equal(count - 1, main.EventInfo.Guests.Count);
+                foreach (GuestParty gp in main.EventInfo.Guests) Assert.NotEqual(name, gp.Name);
+            }
+        }
+
+        [Fact]
+        public void ShownGuestGridKeepsItsColumnsAndEditsComboAndNumberCells()
+        {
+            using (Form form = new Form())
+            {
+                GuestPartiesGridView grid = new GuestPartiesGridView();
+                grid.Dock = DockStyle.Fill;
+                grid.Visible = false;
+                form.Size = new Size(1000, 600);
+                form.Controls.Add(grid);
+                EventInfo ei = Load("sample.xml");
+                grid.UpdateUserInterface(ei, false);
+                form.Show();
+                // As SeatArrMain.Mode = EditGuests: shown first, then filled again.
+                grid.Visible = true;
+                grid.UpdateUserInterface(ei, false);
+                Application.DoEvents();
+
+                DataGridView dgv = Field<DataGridView>(grid, "dataGridView1");
+                Assert.NotNull(dgv.Columns["SocialGroup"]);
+                Assert.False(dgv.Columns["EventInfo"].Visible);
+                Assert.Equal("RSVP'd", dgv.Columns["IsRsvp"].HeaderText);
+
+                // A primary-group cell opens on its own value and keeps it.
+                int row = RowOf(dgv, "Mark and Julia Johnson");
+                GuestParty mark = (GuestParty)dgv.Rows[row].DataBoundItem;
+                dgv.CurrentCell = dgv["ListPrimaryGroup", row];
+                dgv.BeginEdit(true);
+                Assert.Equal("Groom", ((ComboBox)dgv.EditingControl).SelectedValue);
+                dgv.EndEdit();
+                Assert.Equal("Groom", mark.PrimaryGroup);
+
+                // The adults spinner writes the party and leaves the grid when the edit ends.
+                dgv.CurrentCell = dgv["ColNumAdults", row];
+                dgv.BeginEdit(true);
+                NumericUpDown spinner = (NumericUpDown)dgv.EditingControl;
+                spinner.Value = 3;
+                dgv.CurrentCell = dgv["Name", 0];
+                Assert.False(spinner.Visible);
+                Assert.Equal(3, mark.NumAdults);
+
+                // The Seated column of a row being added may still hold the default image.
+                DataGridViewCellFormattingEventArgs fe = new DataGridViewCellFormattingEventArgs(
+                    dgv.Columns["SeatedImage"].Index, row, new Bitmap(16, 16), typeof(Image), new DataGridViewCellStyle());
+                typeof(GuestPartiesGridView).GetMethod("dataGridView1_CellFormatting", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(grid, new object[] { dgv, fe });
+                Assert.IsAssignableFrom<Image>(fe.Value);
+            }
+        }
+
+        [Fact]
+        public void NameTypedIntoTheNewRowOfTheGuestGridReachesTheEvent()
+        {
+            using (Form form = new Form())
+            {
+                GuestPartiesGridView grid = new GuestPartiesGridView();
+                grid.Dock = DockStyle.Fill;
+                form.Size = new Size(1000, 600);
+                form.Controls.Add(grid);
+                EventInfo ei = Load("sample.xml");
+                grid.UpdateUserInterface(ei, false);
+                form.Show();
+                Application.DoEvents();
+
+                DataGridView dgv = Field<DataGridView>(grid, "dataGridView1");
+                dgv.CurrentCell = dgv["Name", dgv.NewRowIndex];
+                dgv.BeginEdit(true);
+                dgv.EditingControl.Text = "Test Party";
+                dgv.NotifyCurrentCellDirty(true);
+                dgv.EndEdit();
+                Application.DoEvents();
+
+                grid.UpdateDataSource(ei);
+                Assert.Contains(ei.Guests, gp => gp.Name == "Test Party");
+            }
+        }
+
+        [Fact]
+        public void GuestPartyDialogOkStaysOpenWithoutAName()
+        {
+            EventInfo ei = Load("sample.xml");
+            GuestParty gp = new GuestParty("", 2, 0);
+            gp.EventInfo = ei;
+            using (GuestPartyDialog dlg = new GuestPartyDialog())
+            {
+                dlg.UpdateUserInterface(gp, true);
+                Button ok = Field<Button>(dlg, "btOk");
+                MethodInfo onClick = typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                onClick.Invoke(ok, new object[] { EventArgs.Empty });
+                Assert.Equal(DialogResult.None, dlg.DialogResult);
+
+                dlg.GetContentPanel().Controls.Find("tbGroupName", true)[0].Text = "New Family";
+                onClick.Invoke(ok, new object[] { EventArgs.Empty });
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void ShapeEditorShowsARoundTableAndMakesItRectangular()
+        {
+            FloorObjectStyle round = new FloorObjectStyle();
+            round.Shape = FloorObjectShape.Round;
+            using (FloorObjectStyleEditorPanel panel = new FloorObjectStyleEditorPanel(new FloorObjectStyle()))
+            {
+                panel.Style = round;
+                RadioButton rbRound = null, rbRectangle = null;
+                foreach (Control c in Find(panel))
+                {
+                    if (c.Text == "Round") rbRound = (RadioButton)c;
+                    if (c.Text == "Rectangle") rbRectangle = (RadioButton)c;
+                }
+                Assert.True(rbRound.Checked);
+                Assert.False(rbRectangle.Checked);
+
+                rbRectangle.Checked = true;
+                Assert.Equal(FloorObjectShape.Rectangle, panel.Style.Shape);
+            }
+        }
+
+        static System.Collections.Generic.List<Control> Find(Control root)
+        {
+            System.Collections.Generic.List<Control> all = new System.Collections.Generic.List<Control>();
+            foreach (Control c in root.Controls)
+            {
+                all.Add(c);
+                all.AddRange(Find(c));
+            }
+            return all;
+        }
+    }
+}
