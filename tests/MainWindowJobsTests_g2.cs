@@ -164,6 +164,9 @@ namespace SeatingArrangement.Tests
 
                 grid.UpdateDataSource(ei);
                 Assert.Contains(ei.Guests, gp => gp.Name == "Test Party");
+                // Refilled, the grid shows every party and still has its new row.
+                Assert.Equal(ei.Guests.Count + 1, dgv.Rows.Count);
+                Assert.Null(dgv.Rows[dgv.NewRowIndex].DataBoundItem);
             }
         }
 
