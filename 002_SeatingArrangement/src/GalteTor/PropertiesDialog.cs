@@ -134,7 +134,8 @@ namespace SeatingArrangement {
 
 			validationMethod(this, vea);
 			isValid = vea.IsValid;
-			if (isValid) Close();
+			// Sets the result here, not on the button: Mono closes a modal form as soon as a button's DialogResult is set, before this check runs.
+			if (isValid) DialogResult = DialogResult.OK;
 			else
 			{
 				System.Media.SystemSounds.Hand.Play();
@@ -258,7 +259,6 @@ namespace SeatingArrangement {
 			// 
 			this.btOk.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left)));
-			this.btOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btOk.Location = new System.Drawing.Point(80, 10);
 			this.btOk.Name = "btOk";
 			this.btOk.Size = new System.Drawing.Size(80, 23);
