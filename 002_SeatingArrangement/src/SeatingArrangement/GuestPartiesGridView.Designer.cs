@@ -484,7 +484,9 @@ namespace SeatingArrangement
 
             isUpdating = true;
             // Refilled silently and then reset in one go: under Mono the grid fails on the
-            // position changes that adding rows one by one raises.
+            // position changes that adding rows one by one raises. Its new row is taken away
+            // meanwhile: the reset would move the current cell onto it and add a party.
+            dataGridView1.AllowUserToAddRows = false;
             this.guests.RaiseListChangedEvents = false;
             this.guests.Clear();
             GuestParty gp;
@@ -496,6 +498,7 @@ namespace SeatingArrangement
             }
             this.guests.RaiseListChangedEvents = true;
             this.guests.ResetBindings();
+            dataGridView1.AllowUserToAddRows = true;
 
             resetColumns();
 
