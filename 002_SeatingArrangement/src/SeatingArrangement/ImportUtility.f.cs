@@ -583,9 +583,10 @@ namespace SeatingArrangement
 					string headerValue = tbHeaderRow.Value.ToString();
 					FriendlyNamedProperty header = null;
 					if (cbcHeaderRow != null && tbHeaderRow != null) {
-						for(int j=0; j<cbcHeaderRow.Items.Count; j++)
+						// The cell's DataSource, not its Items: Mono fills Items from a DataSource only when ValueMember is set.
+						for(int j=0; j<portableProperties.Count; j++)
 						{
-							FriendlyNamedProperty item = cbcHeaderRow.Items[j] as FriendlyNamedProperty;
+							FriendlyNamedProperty item = portableProperties[j];
 							if (item != null)
 							{
 								if (item.FriendlyName == headerValue || item.PropertyInfo.Name == headerValue)
