@@ -28,6 +28,12 @@ namespace SeatingArrangement
 				PrintDocument document = new PrintDocument();
 				document.BeginPrint += new PrintEventHandler(PrintDocument_BeginPrint);
 				document.PrintPage += new PrintPageEventHandler(PrintDocument_PrintPage);
+				// Mono's preview draws each page at PaperSize whatever Landscape says, so there a landscape page takes the turned paper instead.
+				if (pageSettings != null && pageSettings.Landscape && Type.GetType("Mono.Runtime") != null)
+				{
+					pageSettings.PaperSize = new PaperSize(pageSettings.PaperSize.PaperName, pageSettings.PaperSize.Height, pageSettings.PaperSize.Width);
+					pageSettings.Landscape = false;
+				}
 				if (pageSettings != null) document.DefaultPageSettings = pageSettings;
 
 				PrintPreviewDialog printPreviewDialog = new PrintPreviewDialog();
