@@ -12,7 +12,7 @@ namespace SeatingArrangement.Tests
     /// Main-window jobs (File, Edit, Tools, Help) as SeatArrMain joins them, on a SeatArrMain made
     /// as the launcher makes it; private handlers are invoked where no modal box is in the path.
     /// </summary>
-    public class MainWindowJobsTests_g1
+    public class MainWindowFileEditPrintTests
     {
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 

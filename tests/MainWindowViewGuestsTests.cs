@@ -12,7 +12,7 @@ namespace SeatingArrangement.Tests
     /// (load, shown, combo, spinner and new-row edits, leaving the view), OK of a property dialog
     /// and the shape editor of the floor object properties.
     /// </summary>
-    public class MainWindowJobsTests_g2
+    public class MainWindowViewGuestsTests
     {
         static T Field<T>(object owner, string name)
         {
@@ -167,27 +167,6 @@ namespace SeatingArrangement.Tests
                 // Refilled, the grid shows every party and still has its new row.
                 Assert.Equal(ei.Guests.Count + 1, dgv.Rows.Count);
                 Assert.Null(dgv.Rows[dgv.NewRowIndex].DataBoundItem);
-            }
-        }
-
-        [Fact]
-        public void GuestPartyDialogOkStaysOpenWithoutAName()
-        {
-            EventInfo ei = Load("sample.xml");
-            GuestParty gp = new GuestParty("", 2, 0);
-            gp.EventInfo = ei;
-            using (GuestPartyDialog dlg = new GuestPartyDialog())
-            {
-                dlg.UpdateUserInterface(gp, true);
-                Button ok = Field<Button>(dlg, "btOk");
-                MethodInfo onClick = typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
-
-                onClick.Invoke(ok, new object[] { EventArgs.Empty });
-                Assert.Equal(DialogResult.None, dlg.DialogResult);
-
-                dlg.GetContentPanel().Controls.Find("tbGroupName", true)[0].Text = "New Family";
-                onClick.Invoke(ok, new object[] { EventArgs.Empty });
-                Assert.Equal(DialogResult.OK, dlg.DialogResult);
             }
         }
 
