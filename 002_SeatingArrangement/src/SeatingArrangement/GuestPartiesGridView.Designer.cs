@@ -457,10 +457,7 @@ namespace SeatingArrangement
             dataGridView1.Columns["ColNumChildren"].DisplayIndex        = displayIndex++;
             dataGridView1.Columns["EditGuestsButtons"].DisplayIndex     = displayIndex++;
             dataGridView1.Columns["SeatedImage"].DisplayIndex           = displayIndex++;
-            // Under Mono the bound columns are regenerated without the ones another column
-            // already shows, so IsSeated (shown by SeatedImage) may be missing.
-            if (dataGridView1.Columns["IsSeated"] != null)
-                dataGridView1.Columns["IsSeated"].DisplayIndex          = displayIndex++;
+            dataGridView1.Columns["IsSeated"].DisplayIndex              = displayIndex++;
             dataGridView1.Columns["IsRsvp"].DisplayIndex                = displayIndex++;
             dataGridView1.Columns["Email"].DisplayIndex                 = displayIndex++;
             dataGridView1.Columns["Email"].Width = 125;
