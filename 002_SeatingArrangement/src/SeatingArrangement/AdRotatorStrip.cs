@@ -99,7 +99,7 @@ namespace SeatingArrangement
         /// Reads the ads of an &lt;Ads&gt; list. An ad without StartTime or EndTime has no bound on
         /// that side.
         /// </summary>
-        public static List<AdInfo> ParseAds(string adsXml)
+        private static List<AdInfo> ParseAds(string adsXml)
         {
             List<AdInfo> list = new List<AdInfo>();
             XmlDocument doc = new XmlDocument();
