@@ -8,6 +8,7 @@
 // SponsorPanel and HtmlViewer use are here. It is in namespace SeatingArrangement, so the bare
 // name WebBrowser in those files resolves to it instead of the framework's class.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -125,7 +126,7 @@ namespace SeatingArrangement
 
             PrintPreviewDialog dlg = new PrintPreviewDialog();
             dlg.Document = printDocument;
-            dlg.ShowDialog();
+            ControlPrinter.ShowPrintPreviewDialog(dlg);
         }
 
         #region Private Methods
@@ -199,7 +200,7 @@ namespace SeatingArrangement
         {
             StringFormat format = new StringFormat();
             format.Trimming = StringTrimming.Word;
-            format.SetTabStops(0f, new float[] { 100f });
+            format.SetTabStops(0f, this.measureTabStops(e.Graphics));
 
             int charsFitted;
             int linesFilled;
@@ -210,6 +211,27 @@ namespace SeatingArrangement
             this.textToPrint = this.textToPrint.Substring(charsFitted);
             e.HasMorePages = charsFitted > 0 && this.textToPrint.Length > 0;
             format.Dispose();
+        }
+
+        /// <summary>
+        /// One tab stop a table column, just past the widest cell of that column in the text
+        /// printed, so every cell stays under its heading.
+        /// </summary>
+        private float[] measureTabStops(Graphics g)
+        {
+            List<float> widths = new List<float>();
+            foreach (string line in this.textBox.Text.Split('\n'))
+            {
+                string[] cells = line.TrimEnd('\r').Split('\t');
+                for (int i = 0; i < cells.Length - 1; i++)
+                {
+                    float width = g.MeasureString(cells[i], this.Font).Width + 10f;
+                    if (i == widths.Count) widths.Add(width);
+                    else widths[i] = Math.Max(widths[i], width);
+                }
+            }
+            if (widths.Count == 0) widths.Add(100f);
+            return widths.ToArray();
         }
         #endregion
 

@@ -268,5 +268,22 @@ namespace SeatingArrangement.Tests
             Assert.Equal(Pages(seated, 10), CountPages(new PlaceCardsPrinter(ei)));
             Assert.Equal(Pages(parties, 8), CountPages(new RsvpCardsPrinter(ei)));
         }
+
+        [Fact]
+        public void PlaceCardsKeepThePagesOwnTransform()
+        {
+            // Under Mono a printer page's Graphics comes scaled (ControlPrinter's print button).
+            EventInfo ei = DataStore.LoadEvent(Path.Combine(Application.StartupPath, "sample.xml"));
+            PlaceCardsPrinter printer = new PlaceCardsPrinter(ei);
+            MethodInfo printPage = typeof(CardsPrinterBase).GetMethod("PrintDocument_PrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
+            using (Bitmap page = new Bitmap(850, 1100))
+            using (Graphics g = Graphics.FromImage(page))
+            {
+                g.ScaleTransform(0.72f, 0.72f);
+                PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), null);
+                printPage.Invoke(printer, new object[] { null, e });
+                Assert.Equal(new float[] { 0.72f, 0, 0, 0.72f, 0, 0 }, g.Transform.Elements);
+            }
+        }
     }
 }

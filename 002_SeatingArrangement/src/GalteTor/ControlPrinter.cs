@@ -39,11 +39,53 @@ namespace SeatingArrangement
 				PrintPreviewDialog printPreviewDialog = new PrintPreviewDialog();
 				printPreviewDialog.Document = document;
 				printPreviewDialog.ClientSize = new Size(620, 480);
-				printPreviewDialog.ShowDialog();
+				ShowPrintPreviewDialog(printPreviewDialog);
 			}
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.ToString(), "Error While Trying To Print", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+		}
+
+		/// <summary>
+		/// Shows a print preview whose Print button prints the previewed document. Mono's
+		/// PrintPreviewDialog leaves that button (its tool bar's first, Tag 0) unimplemented, and
+		/// its preview leaves the document's PrintController drawing to the preview, so there the
+		/// button is handled here; the framework's own button already prints elsewhere.
+		/// </summary>
+		internal static void ShowPrintPreviewDialog(PrintPreviewDialog dialog)
+		{
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				foreach (Control control in dialog.Controls)
+				{
+					ToolBar toolBar = control as ToolBar;
+					if (toolBar == null) continue;
+					toolBar.ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e)
+					{
+						if (!0.Equals(e.Button.Tag)) return;
+						dialog.Document.PrintController = new MonoPrintController();
+						dialog.Document.Print();
+					};
+				}
+			}
+			dialog.ShowDialog();
+		}
+
+		/// <summary>
+		/// Mono's printer page places and sizes text as if its display units (1/100 inch) were
+		/// points, 100/72 too large, while it draws lines right. In points, scaled from display
+		/// units, and at a page scale that keeps a font's size, text and lines land as previewed.
+		/// </summary>
+		private class MonoPrintController : StandardPrintController
+		{
+			public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+			{
+				Graphics g = base.OnStartPage(document, e);
+				g.PageUnit = GraphicsUnit.Point;
+				g.PageScale = 0.72f;
+				g.Transform = new Matrix(0.72f, 0, 0, 0.72f, 0, 0);
+				return g;
 			}
 		}
 

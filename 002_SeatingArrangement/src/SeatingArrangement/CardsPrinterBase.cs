@@ -62,7 +62,7 @@ namespace SeatingArrangement
                 PrintPreviewDialog ppd = new PrintPreviewDialog();
                 ppd.Document = pd;
                 ppd.ClientSize = new Size( 620, 480 );
-                ppd.ShowDialog();
+                ControlPrinter.ShowPrintPreviewDialog( ppd );
             }
             catch( Exception exc )
             {

@@ -34,15 +34,17 @@ namespace SeatingArrangement
 
         protected override void DrawCard( Graphics g, GuestParty gp, Rectangle cardBounds ) {
             // The guest's name is drawn rotated 180 degrees about the card's center, so it reads
-            // upright from the other side once the card is folded.
+            // upright from the other side once the card is folded. The page's own transform is
+            // put back after each (under Mono a printer page's is not the identity).
+            Matrix pageTransform = g.Transform;
             g.TranslateTransform( cardBounds.X + CardSizeHalf.X, cardBounds.Y + CardSizeHalf.Y);
             g.RotateTransform( 180 );
             g.DrawString( gp.Name, font, Brushes.Black, 0, 36F, stringFormatCenter );
-            g.ResetTransform();
+            g.Transform = pageTransform;
 
             g.TranslateTransform( cardBounds.X + CardSizeHalf.X, cardBounds.Y + CardSizeHalf.Y );
             g.DrawString( gp.GetTableName(), font, Brushes.Black, 0, 36F, stringFormatCenter );
-            g.ResetTransform();
+            g.Transform = pageTransform;
 
             g.DrawRectangle( Pens.Gray, cardBounds );
             // The dashed fold line runs across the card's middle.
