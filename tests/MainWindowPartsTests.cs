@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -39,6 +42,37 @@ namespace SeatingArrangement.Tests
                 Assert.False(register.Enabled);
                 taskBar.EnableSoftwareRegister(true);
                 Assert.True(register.Enabled);
+            }
+        }
+
+        [Fact]
+        public void TechSupportHandsItsUrlToXdgOpen()
+        {
+            // A stand-in xdg-open, first on the PATH, writes down the URL it is given.
+            string bin = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string record = Path.Combine(bin, "url.txt");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + record + ".new && mv " + record + ".new " + record + "\n");
+            using (Process chmod = Process.Start(new ProcessStartInfo("chmod", "+x " + Path.Combine(bin, "xdg-open")) { UseShellExecute = false }))
+                chmod.WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                // On a thread of its own, so that an error box instead fails the test.
+                Thread window = new Thread(() =>
+                {
+                    using (SeatArrMain main = new SeatArrMain())
+                        ((ToolStripMenuItem)typeof(SeatArrMain).GetField("mmiHelpTechSupport", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
+                });
+                window.IsBackground = true;
+                window.Start();
+                for (int i = 0; i < 100 && !File.Exists(record); i++) Thread.Sleep(100);
+                Assert.Equal("http://www.planner-help.example/support.htm?version=" + DataStore.VersionFull, File.ReadAllText(record).Trim());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Drawing;
 using System.Net;
 using System.Windows.Forms;
@@ -163,20 +162,13 @@ namespace SeatingArrangement
         }
 
         /// <summary>
-        /// Opens the ad's Url in the browser, as SeatArrMain.openWebBrowser does.
+        /// Opens the ad's Url in the browser through SeatArrMain.openWebBrowser.
         /// </summary>
         private void lblAd_Click(object sender, EventArgs e)
         {
             AdInfo ad = this.CurrentAd;
             if (ad == null || String.IsNullOrEmpty(ad.Url)) return;
-            try
-            {
-                Process.Start(ad.Url);
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
+            ((SeatArrMain)this.FindForm()).openWebBrowser(ad.Url);
         }
         #endregion
 

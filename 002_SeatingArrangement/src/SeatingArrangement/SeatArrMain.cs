@@ -2313,9 +2313,12 @@ namespace SeatingArrangement {
       /// The URL is handed to the shell, which opens the default browser. Failures are shown in a
       /// message box.
       /// </summary>
-      private void openWebBrowser( string url ) {
+      internal void openWebBrowser( string url ) {
          try {
-            Process.Start( url );
+            // Mono's Process.Start(url) finds xdg-open but never runs it, so there the URL goes
+            // to xdg-open itself.
+            if( Type.GetType( "Mono.Runtime" ) != null ) Process.Start( new ProcessStartInfo( "xdg-open", "\"" + url + "\"" ) { UseShellExecute = false } );
+            else Process.Start( url );
          } catch( Exception ex ) {
             MessageBox.Show( ex.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error );
          }
