@@ -39,7 +39,9 @@ namespace SeatingArrangement.Tests
         public void SampleSurvivesSaveAndReload()
         {
             EventInfo ei = loadSample();
-            // A renamed guest who is not seated, and a party age group, must come back as saved.
+            // The event type, a renamed guest who is not seated, and a party age group, must come
+            // back as saved.
+            ei.EventType = EventType.Party;
             GuestParty peter = ei.Guests.Find("Peter Miller");
             peter.GuestsInfo[0].Name = "Peter Miller";
             peter.AgeGroup = AgeGroup.YoungAdults;
@@ -52,6 +54,7 @@ namespace SeatingArrangement.Tests
 
                 Assert.Equal(ei.EventId, again.EventId);
                 Assert.Equal(ei.Name, again.Name);
+                Assert.Equal(EventType.Party, again.EventType);
                 Assert.Equal(ei.DateTime, again.DateTime);
                 Assert.Equal(ei.HostName, again.HostName);
                 Assert.Equal(ei.HostAddress, again.HostAddress);

@@ -427,6 +427,7 @@ namespace SeatingArrangement
                     case "DateTime":        ei.DateTime     = DateTime.Parse(xnSub.InnerText); break;
                     case "GUID":            ei.EventId      = new Guid(xnSub.InnerText); break;
                     case "Name":            ei.Name         = xnSub.InnerText; break;
+                    case "EventType":       ei.EventType    = (EventType)Enum.Parse(typeof(EventType), xnSub.InnerText); break;
                     case "RsvpBy":          ei.DateRsvpBy   = DateTime.Parse(xnSub.InnerText); break;
                 }
             }

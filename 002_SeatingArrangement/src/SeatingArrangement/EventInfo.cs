@@ -139,6 +139,7 @@ namespace SeatingArrangement
             xw.WriteStartElement("Event");
             DataStore.WriteXmlElement(xw, "GUID", EventId.ToString());
             DataStore.WriteXmlElement(xw, "Name", name);
+            DataStore.WriteXmlElement(xw, "EventType", eventType.ToString());
             DataStore.WriteXmlElement(xw, "DateTime", dateTime);
             DataStore.WriteXmlElement(xw, "RsvpBy", dateRsvpBy);
             location.WriteXml(xw);

@@ -1407,6 +1407,8 @@ namespace SeatingArrangement {
             }
             this.eventInfo.Guests.EndUpdate();
             this.Mode = SeatingArrangementMode.ReportGuestList;
+            // The report may already be showing, and setting its mode again does not redraw it.
+            this.htmlReports.SetHtmlCode( this.generateGuestListReportHtml() );
          }
       }
 
@@ -2097,6 +2099,8 @@ namespace SeatingArrangement {
       /// The window is non-modal, and the check starts after it is shown.
       /// </summary>
       private void showCheckForSoftwareUpdateDialog() {
+         // This dialog offers what its check finds, so the start-up check's handler must not too.
+         SoftwareUpdateChecker.NewVersionDetected -= new EventHandler( softwareUpdateChecker_NewVersionDetected );
          SoftwareUpdateDownloader updateDownloader = new SoftwareUpdateDownloader( this );
          updateDownloader.StartPosition = FormStartPosition.CenterParent;
          updateDownloader.Show();
