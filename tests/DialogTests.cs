@@ -176,12 +176,16 @@ namespace SeatingArrangement.Tests
 
                 Find<TextBox>(panel, "tbGroupName").Text = "John Smith";
                 Find<ComboBox>(panel, "cbPrimaryGroup").SelectedIndex = 1;
+                // A count typed into the spinner's text box is the one kept.
+                foreach (Control c in Find<NumericUpDown>(panel, "nudChildren").Controls)
+                    if (c is TextBox) c.Text = "2";
                 Assert.True(Validate(dlg).IsValid);
                 dlg.UpdateDataSource(gp);
             }
             Assert.Equal("John Smith", gp.Name);
             Assert.Equal("Groom", gp.PrimaryGroup);
             Assert.Equal(2, gp.NumAdults);
+            Assert.Equal(2, gp.NumChildren);
 
             // Editing an existing group selects its primary group by name.
             using (GuestPartyDialog dlg = new GuestPartyDialog())

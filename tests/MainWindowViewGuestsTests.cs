@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -130,6 +131,16 @@ namespace SeatingArrangement.Tests
                 dgv.CurrentCell = dgv["Name", 0];
                 Assert.False(spinner.Visible);
                 Assert.Equal(3, mark.NumAdults);
+
+                // A social group typed that is not in the list yet is kept and offered from then on.
+                dgv.CurrentCell = dgv["ListSocialGroup", row];
+                dgv.BeginEdit(true);
+                ComboBox socialGroup = (ComboBox)dgv.EditingControl;
+                socialGroup.SelectedIndex = -1;
+                socialGroup.Text = "Neighbours";
+                dgv.CurrentCell = dgv["Name", 0];
+                Assert.Equal("Neighbours", mark.SocialGroup);
+                Assert.Contains("Neighbours", ((DataGridViewComboBoxColumn)dgv.Columns["ListSocialGroup"]).Items.Cast<object>());
 
                 // The Seated column of a row being added may still hold the default image.
                 DataGridViewCellFormattingEventArgs fe = new DataGridViewCellFormattingEventArgs(

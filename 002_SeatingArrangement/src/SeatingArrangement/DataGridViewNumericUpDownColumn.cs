@@ -118,9 +118,27 @@ namespace SeatingArrangement
     }
 
     /// <summary>
+    /// A NumericUpDown that takes the first number typed into it under Mono too. There a text set
+    /// in code that leaves the text as it was keeps ChangingText set, so the next edit is not
+    /// taken for the user's and Value stays; .NET clears ChangingText whenever Text is set.
+    /// </summary>
+    public class TypedNumericUpDown : NumericUpDown
+    {
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                base.Text = value;
+                this.ChangingText = false;
+            }
+        }
+    }
+
+    /// <summary>
     /// The spinner the grid places over a DataGridViewNumericUpDownCell while it is edited.
     /// </summary>
-    public class DataGridViewNumericUpDownEditingControl : NumericUpDown, IDataGridViewEditingControl
+    public class DataGridViewNumericUpDownEditingControl : TypedNumericUpDown, IDataGridViewEditingControl
     {
         private DataGridView dataGridView;
         private bool valueChanged = false;

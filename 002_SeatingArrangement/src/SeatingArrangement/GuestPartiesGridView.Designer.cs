@@ -625,7 +625,6 @@ namespace SeatingArrangement
                 
                 if (toEqualSocialGroup == null)
                 {
-                    listColSocialGroup.Items.Add(formattedValue);
                     ComboBox comboBox = dataGridView1.EditingControl as ComboBox;
                     if (comboBox != null)
                     {
@@ -633,6 +632,9 @@ namespace SeatingArrangement
                         if (i == -1) i = comboBox.Items.Add(formattedValue);
                         if (i > -1) comboBox.SelectedIndex = i;
                     }
+                    // Added after the editing combo box selects it: under Mono the column's Add
+                    // syncs that combo box, which throws while nothing is selected in it.
+                    listColSocialGroup.Items.Add(formattedValue);
                 }
             }
         }

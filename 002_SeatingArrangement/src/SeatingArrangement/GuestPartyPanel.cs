@@ -354,13 +354,14 @@ If you do not wish to enter a group at this time, please click the Cancel button
             this.label10 = new System.Windows.Forms.Label();
             this.btnEditGuests = new System.Windows.Forms.Button();
             this.cbIsRsvp = new System.Windows.Forms.CheckBox();
-            this.nudChildren = new System.Windows.Forms.NumericUpDown();
+            // TypedNumericUpDown: under Mono a plain NumericUpDown can drop the number typed.
+            this.nudChildren = new TypedNumericUpDown();
             this.label5 = new System.Windows.Forms.Label();
             this.tbEmail = new System.Windows.Forms.TextBox();
             this.tbPhone = new System.Windows.Forms.TextBox();
             this.label4 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
-            this.nudAdults = new System.Windows.Forms.NumericUpDown();
+            this.nudAdults = new TypedNumericUpDown();
             this.label2 = new System.Windows.Forms.Label();
             this.tbGroupName = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
