@@ -114,9 +114,19 @@ namespace SeatingArrangement.Tests
                 Assert.False(dgv.Columns["EventInfo"].Visible);
                 Assert.Equal("RSVP'd", dgv.Columns["IsRsvp"].HeaderText);
 
-                // A primary-group cell opens on its own value and keeps it.
+                // A click on a cell focuses the grid while another control holds the focus, as
+                // after a dialog, so that the keys typed next reach the cell.
                 int row = RowOf(dgv, "Mark and Julia Johnson");
                 GuestParty mark = (GuestParty)dgv.Rows[row].DataBoundItem;
+                TextBox other = new TextBox();
+                form.Controls.Add(other);
+                other.Focus();
+                Rectangle adults = dgv.GetCellDisplayRectangle(dgv.Columns["ColNumAdults"].Index, row, false);
+                typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(dgv, new object[] { new MouseEventArgs(MouseButtons.Left, 1, adults.X + 5, adults.Y + 5, 0) });
+                Assert.True(dgv.Focused);
+
+                // A primary-group cell opens on its own value and keeps it.
                 dgv.CurrentCell = dgv["ListPrimaryGroup", row];
                 dgv.BeginEdit(true);
                 Assert.Equal("Groom", ((ComboBox)dgv.EditingControl).SelectedValue);
@@ -132,10 +142,15 @@ namespace SeatingArrangement.Tests
                 Assert.False(spinner.Visible);
                 Assert.Equal(3, mark.NumAdults);
 
-                // A social group typed that is not in the list yet is kept and offered from then on.
+                // A party's social group that the column does not list yet (added since the grid
+                // was filled) is shown when its cell opens.
+                mark.SocialGroup = "Choir";
                 dgv.CurrentCell = dgv["ListSocialGroup", row];
                 dgv.BeginEdit(true);
                 ComboBox socialGroup = (ComboBox)dgv.EditingControl;
+                Assert.Equal("Choir", socialGroup.Text);
+
+                // A social group typed that is not in the list yet is kept and offered from then on.
                 socialGroup.SelectedIndex = -1;
                 socialGroup.Text = "Neighbours";
                 dgv.CurrentCell = dgv["Name", 0];
@@ -161,11 +176,26 @@ namespace SeatingArrangement.Tests
                 form.Size = new Size(1000, 600);
                 form.Controls.Add(grid);
                 EventInfo ei = Load("sample.xml");
+                // The last party, added as Add New Guests adds one.
+                GuestParty lastParty = new GuestParty("Zz Party", 1, 0);
+                lastParty.EventInfo = ei;
+                ei.Guests.AddGuestParty(lastParty);
                 grid.UpdateUserInterface(ei, false);
                 form.Show();
                 Application.DoEvents();
 
                 DataGridView dgv = Field<DataGridView>(grid, "dataGridView1");
+                // Enter in the last party's count keeps the count and moves onto the new row in
+                // the same column.
+                dgv.CurrentCell = dgv["ColNumAdults", RowOf(dgv, "Zz Party")];
+                dgv.BeginEdit(true);
+                ((NumericUpDown)dgv.EditingControl).Value = 6;
+                typeof(DataGridView).GetMethod("ProcessEnterKey", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(dgv, new object[] { Keys.Enter });
+                Assert.Equal(6, lastParty.NumAdults);
+                Assert.Equal(new Point(dgv.Columns["ColNumAdults"].Index, dgv.NewRowIndex), dgv.CurrentCellAddress);
+
+                // Then the name of that new row.
                 dgv.CurrentCell = dgv["Name", dgv.NewRowIndex];
                 dgv.BeginEdit(true);
                 dgv.EditingControl.Text = "Test Party";

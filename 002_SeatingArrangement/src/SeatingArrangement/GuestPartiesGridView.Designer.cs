@@ -695,6 +695,9 @@ namespace SeatingArrangement
                 if (comboBox != null)
                 {
                     comboBox.DropDownStyle = ComboBoxStyle.DropDown;
+                    // Under Mono a group missing from the column's list raises no DataError that
+                    // would add it, and the box would open empty.
+                    if (comboBox.SelectedIndex == -1) comboBox.Text = Convert.ToString(dataGridView1.CurrentCell.Value);
                 }
             }
         }

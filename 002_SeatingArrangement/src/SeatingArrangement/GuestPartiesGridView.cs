@@ -43,8 +43,40 @@ namespace SeatingArrangement
         /// </summary>
         private class MonoNewRowDataGridView : DataGridView
         {
+            private static readonly System.Reflection.FieldInfo newRowEditing = typeof(DataGridView).GetField("new_row_editing",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            private bool isKeepingNewRow = false;
+
+            /// <summary>
+            /// Under Mono a click focuses the grid only while its form holds the focus, which it
+            /// does not after a dialog has closed; keys typed into a cell would go elsewhere.
+            /// </summary>
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                if (Type.GetType("Mono.Runtime") != null && !Focused) Focus();
+                base.OnMouseDown(e);
+            }
+
+            /// <summary>
+            /// Under Mono moving to another cell of the new row being added cancels the row and
+            /// adds it again, and the grid then fails on the row it took away; the row is kept, as
+            /// in .NET.
+            /// </summary>
+            protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+            {
+                bool isWithinNewRow = newRowEditing != null && (bool)newRowEditing.GetValue(this) && !IsCurrentCellInEditMode
+                    && rowIndex == NewRowIndex && CurrentCellAddress.Y == NewRowIndex && columnIndex != CurrentCellAddress.X;
+                if (isWithinNewRow) newRowEditing.SetValue(this, false);
+                isKeepingNewRow = isWithinNewRow;
+                bool isSet = base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+                if (isWithinNewRow) newRowEditing.SetValue(this, true);
+                isKeepingNewRow = false;
+                return isSet;
+            }
+
             protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
             {
+                if (isKeepingNewRow) return;
                 if (Type.GetType("Mono.Runtime") == null) { base.OnUserAddedRow(e); return; }
                 int column = CurrentCellAddress.X;
                 CurrentCell = null;
