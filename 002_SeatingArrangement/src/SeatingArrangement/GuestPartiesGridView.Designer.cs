@@ -500,9 +500,7 @@ namespace SeatingArrangement
             this.guests.ResetBindings();
             // Under Mono a new row left without an edit stays pending and would keep the grid
             // from adding its new row again, so the last party would be shown as the new row.
-            System.Reflection.FieldInfo pendingNewRow = typeof(DataGridView).GetField("new_row_editing",
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            if (pendingNewRow != null) pendingNewRow.SetValue(dataGridView1, false);
+            if (MonoNewRowDataGridView.newRowEditing != null) MonoNewRowDataGridView.newRowEditing.SetValue(dataGridView1, false);
             dataGridView1.AllowUserToAddRows = true;
 
             resetColumns();

@@ -43,7 +43,7 @@ namespace SeatingArrangement
         /// </summary>
         private class MonoNewRowDataGridView : DataGridView
         {
-            private static readonly System.Reflection.FieldInfo newRowEditing = typeof(DataGridView).GetField("new_row_editing",
+            internal static readonly System.Reflection.FieldInfo newRowEditing = typeof(DataGridView).GetField("new_row_editing",
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             private bool isKeepingNewRow = false;
 
