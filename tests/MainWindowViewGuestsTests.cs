@@ -149,6 +149,8 @@ namespace SeatingArrangement.Tests
                 dgv.BeginEdit(true);
                 ComboBox socialGroup = (ComboBox)dgv.EditingControl;
                 Assert.Equal("Choir", socialGroup.Text);
+                // Its text is selected, so that what is typed replaces it.
+                Assert.Equal(socialGroup.Text.Length, socialGroup.SelectionLength);
 
                 // A social group typed that is not in the list yet is kept and offered from then on.
                 socialGroup.SelectedIndex = -1;

@@ -696,6 +696,9 @@ namespace SeatingArrangement
                     // Under Mono a group missing from the column's list raises no DataError that
                     // would add it, and the box would open empty.
                     if (comboBox.SelectedIndex == -1) comboBox.Text = Convert.ToString(dataGridView1.CurrentCell.Value);
+                    // Under Mono the box then opens with its text unselected, and what is typed
+                    // would be put in front of it.
+                    if (Type.GetType("Mono.Runtime") != null) comboBox.SelectAll();
                 }
             }
         }
