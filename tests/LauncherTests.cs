@@ -35,8 +35,14 @@ namespace SeatingArrangement.Tests
                 Assert.False(File.Exists(downloaded));
                 Assert.False(File.Exists(StartSeatArr.ExecutableDllFilePath + ".bak"));
 
-                // a newer one replaces the Bin copy, which is kept as .bak
-                string newer = typeof(FactAttribute).Assembly.Location;
+                // a newer one that is not signed with the library's key is dropped
+                File.Copy(typeof(FactAttribute).Assembly.Location, downloaded);
+                run("updateDllFile");
+                Assert.False(File.Exists(downloaded));
+                Assert.Equal(installed, fileVersion(StartSeatArr.ExecutableDllFilePath));
+
+                // a newer signed one replaces the Bin copy, which is kept as .bak
+                string newer = typeof(LauncherTests).Assembly.Location;
                 File.Copy(newer, downloaded);
                 run("updateDllFile");
                 Assert.False(File.Exists(downloaded));
@@ -46,6 +52,11 @@ namespace SeatingArrangement.Tests
                 // the next start keeps the newer Bin copy
                 run("createRequiredFolders");
                 Assert.Equal(fileVersion(newer), fileVersion(StartSeatArr.ExecutableDllFilePath));
+
+                // a Bin copy that is not signed with the library's key is replaced by the installed one
+                File.Copy(typeof(FactAttribute).Assembly.Location, StartSeatArr.ExecutableDllFilePath, true);
+                run("createRequiredFolders");
+                Assert.Equal(installed, fileVersion(StartSeatArr.ExecutableDllFilePath));
             }
             finally
             {

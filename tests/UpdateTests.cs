@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -49,18 +50,48 @@ namespace SeatingArrangement.Tests
                 Assert.True(check());
                 Assert.Null(SoftwareUpdateChecker.Error);
                 Assert.False(SoftwareUpdateChecker.IsNewVersionAvailable);
+
+                // the dialog's download keeps only a DLL signed with the library's key
+                Assert.False(download(updates, typeof(FactAttribute).Assembly.Location));
+                Assert.False(File.Exists(SeatArrMain.DownloadedUpdatesFilePath));
+                Assert.True(download(updates, typeof(UpdateTests).Assembly.Location));
+                Assert.True(File.Exists(SeatArrMain.DownloadedUpdatesFilePath));
             }
             finally
             {
                 WebRequest.DefaultWebProxy = proxy;
                 server.Kill();
                 Directory.Delete(updates, true);
+                File.Delete(SeatArrMain.DownloadedUpdatesFilePath);
             }
         }
 
         private static void publish(string updates, Version version)
         {
             File.WriteAllText(Path.Combine(updates, "version.xml"), "<SeatingArrangement><Version>" + version + "</Version></SeatingArrangement>");
+        }
+
+        /// <summary>
+        /// Publishes the DLL as version 9.0 and clicks OK on the dialog's offer; true when the dialog ends in success.
+        /// </summary>
+        private static bool download(string updates, string dll)
+        {
+            Directory.CreateDirectory(Path.Combine(updates, "9.0"));
+            File.Copy(dll, Path.Combine(updates, "9.0", SeatArrMain.DllFileName), true);
+            Directory.CreateDirectory(SeatArrMain.DownloadedUpdatesFolder);
+            using (SoftwareUpdateDownloader dialog = new SoftwareUpdateDownloader(null))
+            {
+                dialog.Show();
+                typeof(SoftwareUpdateDownloader).GetProperty("FileVersionToDownload", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dialog, "9.0", null);
+                ((Button)typeof(SoftwareUpdateDownloader).GetField("btOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                FieldInfo step = typeof(SoftwareUpdateDownloader).GetField("step", BindingFlags.NonPublic | BindingFlags.Instance);
+                for (int i = 0; i < 200 && step.GetValue(dialog).ToString() == "Downloading"; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(100);
+                }
+                return step.GetValue(dialog).ToString() == "DownloadSuccess";
+            }
         }
 
         private static bool check()

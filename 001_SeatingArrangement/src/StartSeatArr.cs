@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace SeatingArrangement
@@ -37,7 +38,11 @@ namespace SeatingArrangement
             catch (BadImageFormatException ee_Bad)
             {
                 File.Delete(ExecutableDllFilePath);
-                if (File.Exists(ExecutableDllFilePath + ".bak")) File.Move(ExecutableDllFilePath + ".bak", ExecutableDllFilePath);
+                if (File.Exists(ExecutableDllFilePath + ".bak")) {
+                    File.Move(ExecutableDllFilePath + ".bak", ExecutableDllFilePath);
+                    formToLoad = getFormFromDllFile(className);
+                }
+                else MessageBox.Show(ee_Bad.ToString());
             }
             catch (Exception exp)
             {
@@ -66,8 +71,8 @@ namespace SeatingArrangement
                 Version v_Installed = new Version(fvm_Installed.FileVersion);
                 Version v_Executable = new Version(fvm_Executable.FileVersion);
 
-                //if the bin version is older than the installed version then need to copy over it
-                if (v_Installed.CompareTo(v_Executable) > 0)
+                //if the bin version is older than the installed version, or not signed with its key, then need to copy over it
+                if (v_Installed.CompareTo(v_Executable) > 0 || !isSignedLikeInstalledDll(ExecutableDllFilePath))
                 {
                     try
                     {
@@ -129,7 +134,7 @@ namespace SeatingArrangement
 
                     string fileName = downloadedPCG[0];
 
-                    copyDllFileToExecutableFolder(fileName, true);
+                    if (isSignedLikeInstalledDll(fileName)) copyDllFileToExecutableFolder(fileName, true);
 
                     File.Delete(fileName);
                 }
@@ -139,6 +144,31 @@ namespace SeatingArrangement
                 }
             }
         }
+
+        /// <summary>
+        /// True when the DLL carries a valid strong-name signature made with the key of the installed DLL
+        /// </summary>
+        static bool isSignedLikeInstalledDll(string fileName)
+        {
+            try
+            {
+                byte[] publicKey = AssemblyName.GetAssemblyName(InstalledDllFilePath).GetPublicKey();
+                // Mono does not check strong-name signatures itself; its Mono.Security does.
+                Type monoStrongName = Type.GetType("Mono.Security.StrongName, Mono.Security, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756");
+                if (monoStrongName != null)
+                    return (bool)monoStrongName.GetMethod("Verify", new Type[] { typeof(string) }).Invoke(Activator.CreateInstance(monoStrongName, publicKey), new object[] { fileName });
+                bool wasVerified = false;
+                return Convert.ToBase64String(AssemblyName.GetAssemblyName(fileName).GetPublicKey()) == Convert.ToBase64String(publicKey)
+                    && StrongNameSignatureVerificationEx(fileName, true, ref wasVerified);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        [DllImport("mscoree.dll", CharSet = CharSet.Unicode)]
+        static extern bool StrongNameSignatureVerificationEx(string wszFilePath, bool fForceVerification, ref bool pfWasVerified);
 
         /// <summary>
         /// CommonApplicationPath

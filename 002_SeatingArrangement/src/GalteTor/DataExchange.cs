@@ -20,10 +20,12 @@ namespace SeatingArrangement
 
             try
             {
-                WebClient client = new WebClient();
-                client.CachePolicy = cachePolicyNoCache;
-                client.Headers[HttpRequestHeader.UserAgent] = UserAgent;
-                data = client.DownloadData(url);
+                using (WebClient client = new WebClient())
+                {
+                    client.CachePolicy = cachePolicyNoCache;
+                    client.Headers[HttpRequestHeader.UserAgent] = UserAgent;
+                    data = client.DownloadData(url);
+                }
             }
             catch (Exception ex)
             {
@@ -58,11 +60,13 @@ namespace SeatingArrangement
             exception = null;
             try
             {
-                WebClient client = new WebClient();
-                client.CachePolicy = cachePolicyNoCache;
-                client.Headers[HttpRequestHeader.UserAgent] = UserAgent;
-                byte[] data = client.UploadValues(url, values);
-                response = Encoding.UTF8.GetString(data);
+                using (WebClient client = new WebClient())
+                {
+                    client.CachePolicy = cachePolicyNoCache;
+                    client.Headers[HttpRequestHeader.UserAgent] = UserAgent;
+                    byte[] data = client.UploadValues(url, values);
+                    response = Encoding.UTF8.GetString(data);
+                }
             }
             catch (Exception ex)
             {
@@ -79,12 +83,14 @@ namespace SeatingArrangement
             exception = null;
             try
             {
-                WebClient client = new WebClient();
-                client.CachePolicy = cachePolicyNoCache;
-                client.Headers[HttpRequestHeader.UserAgent] = UserAgent;
-                client.Encoding = new UTF8Encoding();
-                value = client.DownloadString(url);
-                value = value.Trim();
+                using (WebClient client = new WebClient())
+                {
+                    client.CachePolicy = cachePolicyNoCache;
+                    client.Headers[HttpRequestHeader.UserAgent] = UserAgent;
+                    client.Encoding = new UTF8Encoding();
+                    value = client.DownloadString(url);
+                    value = value.Trim();
+                }
             }
             catch (Exception ex)
             {

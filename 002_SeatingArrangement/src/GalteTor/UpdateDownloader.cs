@@ -122,9 +122,10 @@ namespace SeatingArrangement {
             btOk.Enabled = true;
             btCancel.Enabled = false;
             if (e.Error == null) {
-                // check that we got a valid file before writing to disk
+                // check that we got a valid file, signed with this library's key, before writing to disk
                 try {
                     byte[] buf = e.Result;
+                    if (!SoftwareUpdateChecker.IsSignedLikeThisLibrary(buf)) throw new System.BadImageFormatException();
                     System.Reflection.Assembly assembly = System.Reflection.Assembly.Load(buf);
                     System.IO.File.WriteAllBytes(SeatArrMain.DownloadedUpdatesFilePath, buf);
                     lblOutput.Text = "A software update was successfully downloaded.  GalteTor will be updated " +
@@ -135,6 +136,13 @@ namespace SeatingArrangement {
                 } catch (System.BadImageFormatException) {
                     lblOutput.Text = "The downloaded file seem to be corrupted or invalid, and therefore will be discarded." + 
                         "\r\n\r\n" + "Please try to download an update again at a later time.";
+                    try {
+                        System.IO.File.Delete(SeatArrMain.DownloadedUpdatesFilePath);
+                    } catch { }
+                    step = DownloadSoftwareUpdateStep.DownloadFailed;
+                } catch (Exception ex) {
+                    lblOutput.Text = "An error occured while attempting to download a software update.  Please try to again at a later time." +
+                        "\r\n\r\n" + ex.Message;
                     try {
                         System.IO.File.Delete(SeatArrMain.DownloadedUpdatesFilePath);
                     } catch { }
@@ -189,6 +197,8 @@ namespace SeatingArrangement {
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            SoftwareUpdateChecker.CheckCompleted -= this.softwareUpdateChecker_CheckCompleted;
+            SoftwareUpdateChecker.NewVersionDetected -= this.softwareUpdateChecker_NewVersionDetected;
             base.Dispose(disposing);
         }
         private void InitializeComponent() {

@@ -94,6 +94,7 @@ namespace SeatingArrangement
 			String MessageString = paramString.ToString();
 
 			HttpWebRequest r = null;
+			response = null;
 
 			try
 			{

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Xml;
 
@@ -80,5 +82,37 @@ namespace SeatingArrangement
         {
             return version.CompareTo(DataStore.AssemblyVersion) > 0;
         }
+
+        /// <summary>
+        /// True when the downloaded DLL carries a valid strong-name signature made with the key of
+        /// the running library; only such an update is loaded and saved.
+        /// </summary>
+        public static bool IsSignedLikeThisLibrary(byte[] data)
+        {
+            string fileName = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllBytes(fileName, data);
+                byte[] publicKey = typeof(SoftwareUpdateChecker).Assembly.GetName().GetPublicKey();
+                // Mono does not check strong-name signatures itself; its Mono.Security does.
+                Type monoStrongName = Type.GetType("Mono.Security.StrongName, Mono.Security, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756");
+                if (monoStrongName != null)
+                    return (bool)monoStrongName.GetMethod("Verify", new Type[] { typeof(string) }).Invoke(Activator.CreateInstance(monoStrongName, publicKey), new object[] { fileName });
+                bool wasVerified = false;
+                return Convert.ToBase64String(System.Reflection.AssemblyName.GetAssemblyName(fileName).GetPublicKey()) == Convert.ToBase64String(publicKey)
+                    && StrongNameSignatureVerificationEx(fileName, true, ref wasVerified);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            finally
+            {
+                File.Delete(fileName);
+            }
+        }
+
+        [DllImport("mscoree.dll", CharSet = CharSet.Unicode)]
+        private static extern bool StrongNameSignatureVerificationEx(string wszFilePath, bool fForceVerification, ref bool pfWasVerified);
     }
 }

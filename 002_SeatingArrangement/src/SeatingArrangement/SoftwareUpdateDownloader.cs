@@ -31,6 +31,8 @@ namespace SeatingArrangement
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null)) components.Dispose();
+            SoftwareUpdateChecker.CheckCompleted -= new EventHandler( this.softwareUpdateChecker_CheckCompleted );
+            SoftwareUpdateChecker.NewVersionDetected -= new EventHandler( this.softwareUpdateChecker_NewVersionDetected );
             base.Dispose(disposing);
         }
 
@@ -212,7 +214,7 @@ namespace SeatingArrangement
 
         private void softwareUpdateChecker_CheckCompleted( object sender, EventArgs e )
         {
-            // A closed dialog stays subscribed; under Mono InvokeRequired is still true for it.
+            // A check that completes while the dialog closes may still call it; under Mono InvokeRequired is still true for it.
             if ( this.InvokeRequired && this.IsHandleCreated ) this.Invoke( new MethodInvoker( this.updateGuiPostCheckForUpdates ) );
             else this.updateGuiPostCheckForUpdates();
         }
@@ -273,8 +275,9 @@ namespace SeatingArrangement
             {
                 try
                 {
-                    // Load DLL
+                    // Load DLL, when it is signed with this library's key
                     byte[] dataRead = e.Result;
+                    if ( !SoftwareUpdateChecker.IsSignedLikeThisLibrary( dataRead ) ) throw new BadImageFormatException();
                     Assembly a = Assembly.Load( dataRead );
 
                     // If Loaded then save out data
@@ -285,6 +288,12 @@ namespace SeatingArrangement
                 catch ( System.BadImageFormatException )
                 {
                     this.label1.Text = "The downloaded file seem to be corrupted or invalid, and therefore will be discarded.\r\n\r\nPlease try to download an update again at a later time.";
+                    try { File.Delete( SeatArrMain.DownloadedUpdatesFilePath ); } catch { }
+                    this.step = DownloadSoftwareUpdateStep.DownloadFailed;
+                }
+                catch ( Exception ex )
+                {
+                    this.label1.Text = "An error occured while attempting to download a software update.  Please try to again at a later time.\r\n\r\n" + ex.Message;
                     try { File.Delete( SeatArrMain.DownloadedUpdatesFilePath ); } catch { }
                     this.step = DownloadSoftwareUpdateStep.DownloadFailed;
                 }
