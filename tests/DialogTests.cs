@@ -289,5 +289,14 @@ namespace SeatingArrangement.Tests
                 Assert.Equal(new float[] { 0.72f, 0, 0, 0.72f, 0, 0 }, g.Transform.Elements);
             }
         }
+
+        [Fact]
+        public void RsvpCardsPrintBracesInTheHostAndMealNames()
+        {
+            EventInfo ei = DataStore.LoadEvent(Path.Combine(Application.StartupPath, "sample.xml"));
+            ei.HostName = "Ann {Host}";
+            ei.Meals.Add(new MealInfo("Chef's {Special}"));
+            Assert.Equal(Pages(ei.Guests.Count, 8), CountPages(new RsvpCardsPrinter(ei)));
+        }
     }
 }

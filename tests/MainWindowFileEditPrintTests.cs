@@ -89,6 +89,81 @@ namespace SeatingArrangement.Tests
                 Assert.Equal("mywedding.xml", Get(main, "filename"));
                 Assert.Equal("Load Sample File", MenuText(main, "mmiFileLoadSampleFile"));
                 Assert.Equal(0, main.EventInfo.Guests.Count);
+
+                // With the sample deleted the load fails, and the event keeps its own file: a save
+                // then writes the user's file, not a new sample.
+                string savedSample = Path.Combine(main.SavedEventsFolderPath, "sample.xml");
+                File.Delete(savedSample);
+                try
+                {
+                    Click(main, "mmiFileLoadSampleFile_Click");
+                    Assert.Equal("mywedding.xml", Get(main, "filename"));
+                    Assert.Equal("Load Sample File", MenuText(main, "mmiFileLoadSampleFile"));
+                    main.EventInfo.Name = "Still Mine";
+                    Call(main, "saveToFile", false);
+                    Assert.False(File.Exists(savedSample));
+                    Assert.Equal("Still Mine", DataStore.LoadEvent(main.DefaultEventFilePath).Name);
+                }
+                finally
+                {
+                    File.Copy(sample, savedSample, true);
+                    File.SetAttributes(savedSample, FileAttributes.Normal);
+                }
+            }
+        }
+
+        [Fact]
+        public void SavingFromEditGuestsWritesTheGridsEdits()
+        {
+            using (SeatArrMain main = new SeatArrMain())
+            {
+                main.EventInfo = DataStore.LoadEvent(Path.Combine(Application.StartupPath, "sample.xml"));
+                main.Mode = SeatingArrangementMode.EditGuests;
+                DataGridView dgv = (DataGridView)Get(Get(main, "guestPartiesGridView"), "dataGridView1");
+
+                // A row deleted in the grid (row header, Delete key), then File > Save while the
+                // grid is still shown.
+                int count = main.EventInfo.Guests.Count;
+                dgv.Rows[0].Selected = true;
+                typeof(DataGridView).GetMethod("ProcessDeleteKey", Any).Invoke(dgv, new object[] { Keys.Delete });
+                Call(main, "saveToFile", false);
+                Assert.Equal(count - 1, DataStore.LoadEvent(Path.Combine(main.SavedEventsFolderPath, (string)Get(main, "filename"))).Guests.Count);
+                Assert.Equal(count - 1, main.EventInfo.Guests.Count);
+                Assert.False(main.IsModified);
+            }
+        }
+
+        [Fact]
+        public void SelectingGuestsEnablesTheToolBoxsDeleteButton()
+        {
+            using (SeatArrMain main = new SeatArrMain())
+            {
+                main.EventInfo = DataStore.LoadEvent(Path.Combine(Application.StartupPath, "sample.xml"));
+                main.Mode = SeatingArrangementMode.EditGuests;
+                SeatArrToolBox toolBox = (SeatArrToolBox)Get(main, "toolBox");
+                Assert.NotNull(toolBox.GetToolStripItem(ToolBoxTools.AddGuestParty));
+                Assert.Same(toolBox.ToolBoxButtonDeleteGuestParty, toolBox.GetToolStripItem(ToolBoxTools.DeleteGuestParty));
+                Assert.False(toolBox.ToolBoxButtonDeleteGuestParty.Enabled);
+
+                // A click on a selected row of the grid.
+                object grid = Get(main, "guestPartiesGridView");
+                ((DataGridView)Get(grid, "dataGridView1")).Rows[0].Selected = true;
+                Click(grid, "dataGridView1_Click");
+                Assert.True(toolBox.ToolBoxButtonDeleteGuestParty.Enabled);
+            }
+        }
+
+        [Fact]
+        public void PrintFloorPlanDialogCountsThePagesAcrossTheShortSide()
+        {
+            using (PrintFloorPlanDialog dlg = new PrintFloorPlanDialog())
+            {
+                // As showPrintPreviewFloorPlan sets it: a 1200 x 1000 plan on landscape Letter
+                // (900 x 650 printable) over one page wide needs 1000 * 0.75 / 650, so 2 pages long.
+                dlg.FloorPlanWorldSize = new Size(1200, 1000);
+                dlg.PrintablePageSize = new Size(900, 650);
+                Assert.Equal(new Size(1, 2), dlg.PagesLayout);
+                Assert.Equal("2 Pages Long", dlg.Controls.Find("lbPagesAuto", true)[0].Text);
             }
         }
 

@@ -30,5 +30,27 @@ namespace SeatingArrangement.Tests
                 Assert.Same(main.EventInfo, ((FloorDesigner)part(main, "floorDesigner")).EventInfo);
             }
         }
+
+        [Fact]
+        public void StartsOnTheDefaultEventWhenTheSettingsNameAMissingFile()
+        {
+            PropertyInfo fileName = typeof(SeatArrMain).Assembly.GetType("SeatingArrangement.Properties.Settings").GetProperty("FileName");
+            object settings = fileName.DeclaringType.GetProperty("Default").GetValue(null, null);
+            object saved = fileName.GetValue(settings, null);
+            fileName.SetValue(settings, "missing.xml", null);
+            try
+            {
+                using (Form form = (Form)typeof(SeatArrMain).Assembly.CreateInstance("SeatingArrangement.SeatArrMain"))
+                {
+                    SeatArrMain main = (SeatArrMain)form;
+                    Assert.Equal(DataStore.LoadEvent(main.DefaultEventFilePath).EventId, main.EventInfo.EventId);
+                    Assert.Equal(main.DefaultEventFileName, typeof(SeatArrMain).GetField("filename", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main));
+                }
+            }
+            finally
+            {
+                fileName.SetValue(settings, saved, null);
+            }
+        }
     }
 }

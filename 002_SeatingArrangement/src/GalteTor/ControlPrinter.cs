@@ -40,6 +40,8 @@ namespace SeatingArrangement
 				printPreviewDialog.Document = document;
 				printPreviewDialog.ClientSize = new Size(620, 480);
 				ShowPrintPreviewDialog(printPreviewDialog);
+				printPreviewDialog.Dispose();
+				document.Dispose();
 			}
 			catch (Exception ex)
 			{

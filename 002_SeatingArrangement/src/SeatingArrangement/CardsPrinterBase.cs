@@ -63,6 +63,8 @@ namespace SeatingArrangement
                 ppd.Document = pd;
                 ppd.ClientSize = new Size( 620, 480 );
                 ControlPrinter.ShowPrintPreviewDialog( ppd );
+                ppd.Dispose();
+                pd.Dispose();
             }
             catch( Exception exc )
             {

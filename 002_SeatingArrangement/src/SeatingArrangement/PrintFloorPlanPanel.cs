@@ -211,6 +211,7 @@ namespace SeatingArrangement {
             Pen thickBlackPen = new Pen(Color.Black, 2);
 
             g.DrawRectangle(thickBlackPen, 1, 1, pbPreview.Width - 2, pbPreview.Height - 2);
+            thickBlackPen.Dispose();
 
             // Add Printed Pages Unit Lines
             Size printPagesLayout = PagesLayout;
@@ -289,6 +290,7 @@ namespace SeatingArrangement {
                     pbPreview.Left = 67 + (maxPictureBoxLineLength - pbPreview.Width) / 2;
                 }
 
+                calcNumPagesAuto();
                 updateDisplay();
             }
         }
@@ -329,7 +331,11 @@ namespace SeatingArrangement {
 
         public Size PrintablePageSize {
             get { return printablePageSize; }
-            set { printablePageSize = value; }
+            set {
+                printablePageSize = value;
+                calcNumPagesAuto();
+                updateDisplay();
+            }
         }
     }
 

@@ -16,6 +16,8 @@ namespace SeatingArrangement
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat( "The favor of a reply is requested by {0}.  You can also call {1} at {2}\r\n\r\n", 
                 eventInfo.DateRsvpBy.ToShortDateString(), eventInfo.HostName, eventInfo.HostPhone );
+            // The template is formatted again for each card, so braces in the entered text are doubled.
+            sb.Replace( "{", "{{" ).Replace( "}", "}}" );
             sb.Append( "We have reserved {0} seats for you.  " );
 
             if ( eventInfo.Meals.Count > 0 )
@@ -23,7 +25,7 @@ namespace SeatingArrangement
                 sb.Append( "Please indicate number of each preferred main course: \r\n\r\n " );
                 foreach ( MealInfo meal in eventInfo.Meals )
                 {
-                    sb.AppendFormat( "\t_____\t{0}\r\n", meal.Name );
+                    sb.AppendFormat( "\t_____\t{0}\r\n", meal.Name.Replace( "{", "{{" ).Replace( "}", "}}" ) );
                 }
                 sb.Append( "\r\n" );
             }

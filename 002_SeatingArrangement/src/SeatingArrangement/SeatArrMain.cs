@@ -180,7 +180,13 @@ namespace SeatingArrangement {
          string machineId = DataStore.MachineID;
 
          this.filename = this.Settings.FileName;
-         this.loadFromFile();
+         // A missing or unreadable file leaves no event at start: the default file is tried next,
+         // and failing that the event starts new from the template.
+         if( !this.loadFromFile() && this.filename != this.DefaultEventFileName ) {
+            this.filename = this.DefaultEventFileName;
+            this.loadFromFile();
+         }
+         if( this.eventInfo == null ) this.createNewEventFile();
 
          this.activator = new ActivateSoftware(SeatArrMain.RegistrationFilePath);
 
@@ -1260,18 +1266,22 @@ namespace SeatingArrangement {
          // box, and Cancel keeps the current event.
          if( this.isSampleFile ) {
             this.filename = this.Settings.FileName;
-            this.loadFromFile();
+            if( !this.loadFromFile() ) this.filename = "sample.xml";
          } else {
             if( this.IsModified ) {
                DialogResult ans = MessageBox.Show( "Would you like to save your work before switching to the Sample File?"
                   + "\r\n\r\nIf you choose No, any changes that you made since you last saved the file will be lost.",
                   "Save Changes?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question );
-               if( ans == DialogResult.Yes ) this.saveToFile(false);
+               if( ans == DialogResult.Yes ) {
+                  if( !this.saveToFile(false) ) return;
+               }
                else if( ans == DialogResult.Cancel ) return;
             }
 
+            // A failed load keeps the current event, so it keeps its file name too.
+            string currFilename = this.filename;
             this.filename = "sample.xml";
-            this.loadFromFile();
+            if( !this.loadFromFile() ) this.filename = currFilename;
          }
       }
 
@@ -1339,6 +1349,7 @@ namespace SeatingArrangement {
                Graphics g = Graphics.FromImage( bm );
                g.FillRectangle( Brushes.White, 0, 0, bm.Width, bm.Height );
                this.floorDesigner.floorPlan.DrawAll( g );
+               g.Dispose();
                this.floorDesigner.floorPlan.SetZoomLevel( currZoomLevel );
 
                ImageFormat format = ImageFormat.Png;
@@ -1346,6 +1357,7 @@ namespace SeatingArrangement {
                // as PNG.
                if( fname.EndsWith(".jpg",System.StringComparison.OrdinalIgnoreCase )) format = ImageFormat.Jpeg;
                bm.Save( fname, format );
+               bm.Dispose();
 
                if( doShowConfirmation ) MessageBox.Show( "Exported Data To File", "Saved File", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
@@ -1738,7 +1750,11 @@ namespace SeatingArrangement {
                   e.Cancel = true;
                   return;
                case DialogResult.Yes:
-                  saveToFile(false);
+                  // A failed save keeps the form open, as Cancel does, so the work is not lost.
+                  if( !saveToFile(false) ) {
+                     e.Cancel = true;
+                     return;
+                  }
                   break;
                case DialogResult.No: break;
             }
@@ -2295,11 +2311,12 @@ namespace SeatingArrangement {
          sb.Append( "</body></html>" );
          return sb.ToString();
       }
-      private void loadFromFile() {
+      private bool loadFromFile() {
          string fname = Path.Combine(this.SavedEventsFolderPath, this.filename);
          try {
             this.EventInfo = DataStore.LoadEvent(fname);
             this.updateMenuItemTextLoadSampleFile();
+            return true;
          } catch( FileNotFoundException ) {
              // A missing default file is replaced by a new event from the template and saved
              // straight away. A missing file under any other name leaves the current event in
@@ -2308,10 +2325,12 @@ namespace SeatingArrangement {
              {
                  this.createNewEventFile();
                  this.saveToFile(false);
+                 return true;
              }
          } catch( Exception ex ) {
             MessageBox.Show( string.Format("There was an error loading the event file from:\r\n\r\n\t{0}\r\n\r\n{1}", fname, ex.ToString()),  "Error While Loading Information", MessageBoxButtons.OK );
          }
+         return false;
       }
       /// <summary>
       /// The URL is handed to the shell, which opens the default browser. Failures are shown in a
@@ -2327,15 +2346,19 @@ namespace SeatingArrangement {
             MessageBox.Show( ex.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error );
          }
       }
-      private void saveToFile( bool doShowConfirmation ) {
+      private bool saveToFile( bool doShowConfirmation ) {
          try {
             // The modified flags are cleared only after a successful save. On failure the error is
-            // shown and the document stays modified.
+            // shown, the document stays modified and false is returned. Edits in the Edit Guests
+            // grid reach the event only when that view is left, so they are copied in first.
+            if( this.mode == SeatingArrangementMode.EditGuests ) this.guestPartiesGridView.UpdateDataSource( this.eventInfo );
             DataStore.Save( this.SavedEventsFolderPath + Path.DirectorySeparatorChar + this.filename, this.floorDesigner.EventInfo) ;
             this.IsModified = false;
             if( doShowConfirmation ) MessageBox.Show( "Saved Data To File", "Saved File", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+            return true;
          } catch( Exception ex ) {
             MessageBox.Show( ex.ToString(),  "Error While Saving Information", MessageBoxButtons.OK );
+            return false;
          }
       }
       private void showDeleteGuestPartiesDialogBox() {

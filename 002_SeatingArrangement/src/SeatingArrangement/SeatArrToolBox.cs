@@ -257,6 +257,8 @@ namespace SeatingArrangement
 										tbbEditGuests, 
 										tbbAssignSeating,
 							            tbbReports, 
+										tbbAddGuestParty,
+										tbbDeleteGuestParty,
 										tss3, 
 										tbbSaveFile , 
 										tssZoom,
