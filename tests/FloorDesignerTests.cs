@@ -38,6 +38,15 @@ namespace SeatingArrangement.Tests
             Mouse(fp, "OnMouseUp", MouseButtons.Left, 1, to);
         }
 
+        // A mouse click on a toolbox button reaches the tool strip's ItemClicked.
+        static void Click(ToolBoxBase toolBox, ToolBoxTools tool)
+        {
+            ToolStripItem item = toolBox.GetToolStripItems(tool).Find(tsi => (ToolBoxTools)tsi.Tag == tool);
+            Assert.NotNull(item);
+            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(toolBox.ToolStrip, new object[] { new ToolStripItemClickedEventArgs(item) });
+        }
+
         static Point Centre(FloorObject fo)
         {
             return new Point(fo.Bounds.Left + fo.Bounds.Width / 2, fo.Bounds.Top + fo.Bounds.Height / 2);
@@ -208,6 +217,22 @@ namespace SeatingArrangement.Tests
         }
 
         [Fact]
+        public void ToolBoxZoomButtonsZoomThePlan()
+        {
+            FloorDesigner fd = Designer(NewEvent());
+            FloorPlan fp = fd.floorPlan;
+
+            Click(fd.ToolBox, ToolBoxTools.Zoom100);
+            Assert.Equal(1f, fp.ZoomLevel);
+            Click(fd.ToolBox, ToolBoxTools.ZoomIn);
+            Assert.True(fp.ZoomLevel > 1f);
+            Click(fd.ToolBox, ToolBoxTools.ZoomOut);
+            Assert.Equal(1f, fp.ZoomLevel);
+            Click(fd.ToolBox, ToolBoxTools.ZoomFit);
+            Assert.True(fd.IsZoomToFit);
+        }
+
+        [Fact]
         public void RectangleSelectionSelectsWhatItEncloses()
         {
             EventInfo ei = NewEvent();
@@ -257,6 +282,80 @@ namespace SeatingArrangement.Tests
             Assert.True(ei.FloorPlanInfo.IsModified);
             fp.Undo();
             Assert.Equal(new Point(600, 100), table.UnscaledBounds.Location);
+        }
+
+        [Fact]
+        public void DraggingASelectionWhoseFirstObjectIsAnchoredIsOneUndoableStep()
+        {
+            EventInfo ei = NewEvent();
+            FloorDesigner fd = Designer(ei);
+            FloorPlan fp = fd.floorPlan;
+            fp.SetZoomLevel(1f);
+            fp.AddNewFloorObject(ToolBoxTools.AddTableRect, new Point(100, 100));
+            fp.AddNewFloorObject(ToolBoxTools.AddTableRect, new Point(300, 100));
+            FloorObject anchored = ei.FloorPlanInfo.FloorObjects[0];
+            FloorObject table = ei.FloorPlanInfo.FloorObjects[1];
+            anchored.IsAnchored = true;
+
+            Drag(fp, new Point(90, 90), new Point(table.UnscaledBounds.Right + 10, table.UnscaledBounds.Bottom + 10));
+            Assert.Equal(2, fd.SelectedFloorObjects.Count);
+            Assert.Same(anchored, fd.SelectedFloorObjects[0]);
+            Drag(fp, Centre(table), Centre(table) + new Size(30, 20));
+            Assert.Equal(new Point(330, 120), table.UnscaledBounds.Location);
+            Assert.Equal(new Point(100, 100), anchored.UnscaledBounds.Location);
+
+            fp.Undo();
+            Assert.Equal(new Point(300, 100), table.UnscaledBounds.Location);
+            Assert.Equal(2, ei.FloorPlanInfo.FloorObjects.Count);
+        }
+
+        [Fact]
+        public void WallDraggedPastItsCornerOnBothAxesKeepsItsDiagonal()
+        {
+            EventInfo ei = NewEvent();
+            FloorDesigner fd = Designer(ei);
+            FloorPlan fp = fd.floorPlan;
+            fp.SetZoomLevel(1f);
+            fp.AddNewFloorObject(ToolBoxTools.AddWall, new Point(100, 100));
+            FloorObject wall = ei.FloorPlanInfo.FloorObjects[0];
+            wall.UnscaledBounds = new Rectangle(100, 100, 200, 150);
+            Mouse(fp, "OnMouseDown", MouseButtons.Left, 1, Centre(wall));
+            Mouse(fp, "OnMouseUp", MouseButtons.Left, 1, Centre(wall));
+            Assert.True(wall.IsSelected);
+
+            // The bottom-right handle goes up and left past the top-left corner: the wall still
+            // runs from top left to bottom right.
+            Drag(fp, new Point(300, 250), new Point(50, 60));
+            Assert.Equal(new Rectangle(50, 60, 50, 40), wall.UnscaledBounds);
+            Assert.Equal(Direction2D.DownRight, wall.Direction);
+        }
+
+        [Fact]
+        public void LocationCommandOnATableUndoesToTheOldLocation()
+        {
+            EventInfo ei = NewEvent();
+            FloorDesigner fd = Designer(ei);
+            fd.floorPlan.AddNewFloorObject(ToolBoxTools.AddTableRect, new Point(300, 300));
+            SeaterFloorObject table = ei.FloorPlanInfo.GetTables()[0];
+            Point start = table.Location;
+
+            Command command = new ConcreteCommand(table, CommandType.FloorObjectLocation, start + new Size(40, 20));
+            command.Do();
+            fd.floorPlan.CommandHistory.Add(command);
+            Assert.Equal(start + new Size(40, 20), table.Location);
+            fd.floorPlan.Undo();
+            Assert.Equal(start, table.Location);
+        }
+
+        [Fact]
+        public void GrabHandlesWithoutAnObjectFindNoHandle()
+        {
+            GrabHandles handles = new GrabHandles();
+            Assert.False(handles.Contains(new Point(5, 5)));
+            Assert.Equal(Cursors.Default, handles.GetCursor(new Point(5, 5)));
+            using (Bitmap bm = new Bitmap(10, 10))
+            using (Graphics g = Graphics.FromImage(bm))
+                handles.OnPaint(g);
         }
 
         [Fact]
@@ -323,6 +422,8 @@ namespace SeatingArrangement.Tests
             using (SeaterPropertiesDialog dlg = new SeaterPropertiesDialog())
             {
                 dlg.UpdateUserInterface(table, false);
+                // Filled again, the roster is rebuilt rather than appended to.
+                dlg.UpdateUserInterface(table, false);
                 ListView roster = FindControl<ListView>(dlg.GetContentPanel());
                 Assert.Single(roster.Items);
                 roster.Items.RemoveAt(0);
@@ -385,6 +486,7 @@ namespace SeatingArrangement.Tests
                 Assert.IsType<StageFloorObject>(objects[0]);
                 Assert.Equal("Band", objects[0].Name);
                 Assert.True(objects[0].IsAnchored);
+                Assert.Equal(new Size(360, 240), objects[0].Style.FloorSize);
                 Assert.IsType<WallFloorObject>(objects[1]);
                 Assert.Equal(Direction2D.DownRight, objects[1].Direction);
                 Assert.Equal(new Rectangle(10, 20, 0, 240), objects[1].UnscaledBounds);

@@ -57,9 +57,8 @@ namespace SeatingArrangement
 
         private void calcOldState() {
 
-            // This is an exact type match, so subclasses such as SeaterFloorObject do not get an
-            // old state here.
-            if ( obj.GetType() == typeof( FloorObject ) ) {
+            // Subclasses such as SeaterFloorObject get their old state here too.
+            if ( obj is FloorObject ) {
                 FloorObject fo = ( FloorObject ) obj;
 
                 switch ( type ) {

@@ -143,6 +143,7 @@ namespace SeatingArrangement {
 
         private FloorPlanRuler rulerV;
         private FloorPlanRuler rulerH;
+        private Control layoutParent;
 
         /// <summary>
         /// Order matters: both rulers must exist before IsShowRulers is set, since its setter
@@ -310,6 +311,7 @@ namespace SeatingArrangement {
                 // value must not be null, because its FloorPlanInfo is subscribed to below.
                 if (this.eventInfo != value)
                 {
+                    if (this.eventInfo != null) this.eventInfo.FloorPlanInfo.FloorSizeChanged -= new System.EventHandler(this.FloorPlanInfo_FloorSizeChanged);
                     this.eventInfo =  value ;
                     if (this.floorPlan != null) this.floorPlan.EventInfo = this.eventInfo;
                     if (this.seatingAssigner != null) this.seatingAssigner.EventInfo = this.eventInfo ;
@@ -502,6 +504,9 @@ namespace SeatingArrangement {
 
         private void this_ParentChanged(object sender, System.EventArgs e)
         {
+            // The previous parent's Layout no longer concerns the designer.
+            if (this.layoutParent != null) this.layoutParent.Layout -= new LayoutEventHandler(this_Layout);
+            this.layoutParent = this.Parent ;
             if (this.Parent != null)
             {
                 // The designer also follows the parent's Layout, so resizing the parent resizes
@@ -566,10 +571,12 @@ namespace SeatingArrangement {
             // propertyGrid stays null until the property tabs are created in the constructor.
             if (this.propertyGrid == null) return;
             // A single selection shows that object's own property bag. The grid is only reassigned
-            // when the bag differs, which avoids rebuilding it on every selection event.
+            // when the bag differs, which avoids rebuilding it on every selection event; the same
+            // bag is refreshed so changed values show.
             if (this.floorPlan.selectedFloorObjects.Count == 1)
             {
                 if (this.propertyGrid.SelectedObject != this.floorPlan.selectedFloorObjects[0].PropertyBag) this.propertyGrid.SelectedObject = this.floorPlan.selectedFloorObjects[0].PropertyBag;
+                else this.propertyGrid.Refresh();
             }
             else this.propertyGrid.SelectedObject = this.floorPlan.PropertyBag;        
         }

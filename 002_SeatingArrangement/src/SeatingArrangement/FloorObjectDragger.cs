@@ -12,15 +12,23 @@ namespace SeatingArrangement
 		private SelectedFloorObjects selectedFloorObjects;
 		private Point location;
 		private Point startingPoint;
+		private FloorObject trackedObject;
 
 		public FloorObjectDragger (FloorPlan floorPlan, SelectedFloorObjects selectedFloorObjects, Point location)
 		{
 			this.floorPlan = floorPlan;
 			this.selectedFloorObjects = selectedFloorObjects;
 			this.location = location;
-			// Only the first selected object's start is stored; End compares against it to get the
-			// whole drag offset.
-			this.startingPoint = selectedFloorObjects[0].Location;
+			// Only the first unanchored selected object's start is stored, since anchored ones do
+			// not move; End compares against it to get the whole drag offset.
+			this.trackedObject = selectedFloorObjects[0];
+			for(int i=0; i<selectedFloorObjects.Count;++i)
+				if(!selectedFloorObjects[i].IsAnchored)
+				{
+					this.trackedObject = selectedFloorObjects[i];
+					break;
+				}
+			this.startingPoint = trackedObject.Location;
 
 			floorPlan.Capture = true;
 			floorPlan.SetCursorClip();
@@ -81,7 +89,7 @@ namespace SeatingArrangement
 
 		public void End()
 		{
-			Point endingPoint = selectedFloorObjects[0].Location;
+			Point endingPoint = trackedObject.Location;
 			if(endingPoint != startingPoint)
 			{
 				Size size = new Size(endingPoint.X-startingPoint.X, endingPoint.Y-startingPoint.Y);

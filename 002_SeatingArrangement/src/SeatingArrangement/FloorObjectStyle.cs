@@ -99,7 +99,7 @@ namespace SeatingArrangement
 			FloorObjectShape shape, FloorUnitType floorUnitType,  
 			Size size )
 			: this(floorObjectType,
-				 backColor, Color.Black,
+				 backColor, foreColor,
 				 FloorObjectPattern.None, Color.White,
 				 Color.WhiteSmoke,
 				 DefaultFont, DefaultHilighter,
@@ -417,8 +417,8 @@ namespace SeatingArrangement
 
 		public object
 		Clone() {
-			// Fonts and the hilighter pen are shared with the copy, not duplicated. The size field
-			// is passed as floorSize, so the copy's size field is empty.
+			// Fonts and the hilighter pen are shared with the copy, not duplicated. The constructor
+			// takes floorSize, so the size field is copied after it.
 			FloorObjectStyle fos =
 			new FloorObjectStyle(
 				this.FloorObjectType,
@@ -431,8 +431,9 @@ namespace SeatingArrangement
 				hilighter,
 				shape,
 				floorUnitType,
-				size
+				floorSize
 				);
+			fos.size = size;
 			return fos;
 		}
 	} // FloorObjectStyle

@@ -144,8 +144,8 @@ namespace SeatingArrangement
                 veFont.Value = style.Font;
                 pnlShape.Shape = style.Shape;
                 
-                pnlSize.FloorObjectWidth = style.Width;
-                pnlSize.FloorObjectHeight = style.Height;
+                pnlSize.FloorObjectWidth = style.FloorSize.Width;
+                pnlSize.FloorObjectHeight = style.FloorSize.Height;
                 
             }
         }
@@ -162,11 +162,13 @@ namespace SeatingArrangement
             // drawn at (16, 16).
             SizeF strSize = g.MeasureString("Text Label", style.Font);
             g.FillRectangle(style.BrushLabelBackground, 16, 16, strSize.Width, strSize.Height);
-            g.DrawString("Text Label", style.Font, new SolidBrush(style.ForeColor), 16, 16);
+            using (SolidBrush brush = new SolidBrush(style.ForeColor))
+                g.DrawString("Text Label", style.Font, brush, 16, 16);
 
             // DrawRectangle covers width + 1 by height + 1 pixels, so subtracting one keeps the
             // border inside the box.
-            g.DrawRectangle(new Pen(style.ForeColor), 0, 0, pb.Width - 1, pb.Height - 1);            
+            using (Pen pen = new Pen(style.ForeColor))
+                g.DrawRectangle(pen, 0, 0, pb.Width - 1, pb.Height - 1);            
         }
 
         

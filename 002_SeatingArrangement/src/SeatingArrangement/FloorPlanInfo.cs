@@ -141,6 +141,9 @@ namespace SeatingArrangement
 			{
 				if (floorObjects != value)
 				{
+					if (floorObjects != null)
+						floorObjects.CollectionModified -= 
+							new EventHandler (floorObjects_CollectionModified);
 					floorObjects = value;
 					floorObjects.CollectionModified += 
 						new EventHandler (floorObjects_CollectionModified);

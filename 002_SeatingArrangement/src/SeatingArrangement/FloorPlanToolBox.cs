@@ -97,12 +97,13 @@ namespace SeatingArrangement
 			redoButton.Enabled					= false;
 			
 			// The array order is the order the buttons appear in the palette, with the lock button
-			// first and undo and redo after the first separator.
+			// first, undo and redo after the first separator and the zoom tools after the second.
 			AddRange(new ToolStripItem[]{lockFloorPlanButton, 
 														 selectionArrowButton, selectionPathButton, selectionRectButton,
 											 			 addTextLabelButton, removeFloorObjectButton, addTableRectButton, addTableOvalButton,
 											 			 addStageButton, addDanceFloorButton, addBuffetTableButton, addBarButton, addWallButton, addExitButton, new ToolStripHorzSeperator(),
-											 			 undoButton, redoButton, new ToolStripHorzSeperator ()});
+											 			 undoButton, redoButton, new ToolStripHorzSeperator (),
+											 			 zoomInButton, zoomOutButton, zoom100Button, zoomFitButton});
 						
 			// The groups are built after AddRange, so the toolbox already holds its buttons when
 			// each group is given it. The mask value decides which tools belong to the group.

@@ -9,7 +9,7 @@ namespace SeatingArrangement {
 	/// </summary>
 	public class GrabHandles {
 
-		private GrabHandle[]	handles;
+		private GrabHandle[]	handles							=	new GrabHandle[0];
 		private	GrabHandlesType	type;
 		private	bool			isVisible						=	false;
 
@@ -19,7 +19,7 @@ namespace SeatingArrangement {
 			this.type = type;
 
 			// With no floor object, or with a type not in the switch such as None, handles stays
-			// null and GetGrabHandle, GetGrabHandleContaining and OnPaint throw on the null array.
+			// empty, so no handle is found or painted.
 			if ( floorObject == null )
 				return;
 

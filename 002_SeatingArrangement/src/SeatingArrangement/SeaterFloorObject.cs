@@ -84,7 +84,7 @@ namespace SeatingArrangement
         /// </summary>
         public void SeatGuest( GuestInfo gi ) {
             if ( !seatedGuests.Contains( gi ) ) {
-                if ( seatedGuests.Count > NumSeats )
+                if ( seatedGuests.Count >= NumSeats )
                     throw new ApplicationException( "Seating a guest exceeds number of seats" );
                 seatedGuests.Add( gi );
                 gi.SeatedAtTable = ID;
@@ -124,6 +124,7 @@ namespace SeatingArrangement
                         SeaterFloorObject prevTable = floorPlan.floorObjects.GetFloorObjectById( gi.SeatedAtTable ) as SeaterFloorObject;
                         if ( prevTable != null ) {
                             prevTable.SeatedGuests.Remove( gi );
+                            gi.SeatedModified -= new EventHandler( prevTable.gi_SeatedModified );
                             prevTable.Invalidate();
                         }
                     }

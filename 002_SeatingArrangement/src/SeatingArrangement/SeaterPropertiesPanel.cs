@@ -109,6 +109,7 @@ namespace SeatingArrangement {
 		/// </summary>
 		public void UpdateUserInterface(object state, bool isDefault) {
 			SeaterFloorObject obj = state as SeaterFloorObject;
+			this.listView.Items.Clear();
 			if(obj != null) {
 				ListViewItem lvi;
 				Dictionary<GuestParty, Int32> dict = new Dictionary<GuestParty, int>();

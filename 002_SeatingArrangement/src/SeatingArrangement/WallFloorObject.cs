@@ -69,9 +69,9 @@ namespace SeatingArrangement
 		protected override void
 		OnUnscaledBoundsSet() {
 			// A negative width or height means the drag crossed over the anchor, so the diagonal
-			// switches to the other direction.
+			// switches to the other direction; crossing on both axes keeps the same diagonal.
 			if ( Direction == Direction2D.DownRight ) {
-				if ( UnscaledBounds.Height < 0 || UnscaledBounds.Width < 0 ) {
+				if ( (UnscaledBounds.Height < 0) != (UnscaledBounds.Width < 0) ) {
 					Direction = Direction2D.UpRight;
 					Console.WriteLine(
 						"switched direction to {0}",
@@ -80,7 +80,7 @@ namespace SeatingArrangement
 				}
 			}
 			else if ( Direction == Direction2D.UpRight ) {
-				if ( UnscaledBounds.Height < 0 || UnscaledBounds.Width < 0 ) {
+				if ( (UnscaledBounds.Height < 0) != (UnscaledBounds.Width < 0) ) {
 					Direction = Direction2D.DownRight;
 					Console.WriteLine(
 						"switched direction to {0}",
@@ -126,6 +126,7 @@ namespace SeatingArrangement
 			Pen pen = new Pen(ForeColor, lineWidth);
 			Point[] p = getLinePoints();
 			g.DrawLine(pen, p[0], p[1]);
+			pen.Dispose();
 
 			base.OnPaint(g);
 		}
