@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -229,6 +230,91 @@ namespace SeatingArrangement.Tests
 
             Assert.True(ei.IsModified);
             Assert.Equal(2, ei.Meals.Count);
+        }
+
+        [Fact]
+        public void GuestsAddedToANewEventMarkItModified()
+        {
+            EventInfo ei = new EventInfo();
+            GuestParty gp = new GuestParty("Anna Lee", 1, 0);
+
+            ei.Guests.AddGuestParty(gp);
+
+            Assert.True(ei.IsModified);
+            Assert.Same(ei, gp.EventInfo);
+        }
+
+        [Fact]
+        public void AddressComparesWithNull()
+        {
+            AddressInfo none = null;
+            AddressInfo home = new AddressInfo("48 Elm Avenue", "Springfield", "IL", "62704", "USA");
+
+            Assert.True(none == null);
+            Assert.False(none != null);
+            Assert.False(home == none);
+            Assert.True(home != none);
+        }
+
+        [Fact]
+        public void DropOntoTheChildrenGroupKeepsThePlainSocialGroup()
+        {
+            EventInfo ei = loadSample();
+            ei.SetDefault(EventInfo.DEFAULT_SEAT_CHILDREN_SEPERATELY, "true");
+            GuestParty anna = ei.Guests.Find("Anna Lee");
+
+            using (SeatingAssigner sa = new SeatingAssigner())
+            {
+                sa.EventInfo = ei;
+                TreeView tree = (TreeView)sa.Controls["treeView1"];
+                // With children seated separately, one "Children" party is listed under "Other".
+                TreeNode children = tree.Nodes["Other"].Nodes["Children"];
+                Point p = tree.PointToScreen(new Point(children.Bounds.X + 2, children.Bounds.Y + children.Bounds.Height / 2));
+
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree,
+                    new object[] { new DragEventArgs(new DataObject(anna), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move) });
+
+                Assert.Equal("", anna.SocialGroup);
+            }
+        }
+
+        [Fact]
+        public void SeatingListHooksEachPartyOnceAndLetsGoWhenDisposed()
+        {
+            EventInfo ei = loadSample();
+            GuestParty carters = ei.Guests.Find("Robert and Linda Carter");
+            SeaterFloorObject table = carters.GetTable();
+
+            using (Form form = new Form())
+            {
+                // As SeatArrMain.createFloorDesigner and its AssignSeating mode.
+                form.Size = new Size(1000, 700);
+                FloorDesigner fd = new FloorDesigner(ei);
+                form.Controls.Add(fd);
+                fd.SetSize();
+                form.Show();
+                fd.Mode = FloorDesignerMode.AssignSeating;
+                SeatingAssigner sa = fd.GroupsTreeView;
+                TreeView tree = (TreeView)sa.Controls["treeView1"];
+                CheckBox rsvpOnly = (CheckBox)sa.Controls["cbShowRsvpd"];
+
+                // Each filter change rebuilds the list, adding every party again.
+                rsvpOnly.Checked = true;
+                rsvpOnly.Checked = false;
+                FieldInfo seatedChanged = typeof(GuestParty).GetField("NumSeatedGuestsModified", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.Single(((Delegate)seatedChanged.GetValue(carters)).GetInvocationList());
+
+                // Selecting the party makes its table the one to blink; then the designer is
+                // replaced while still in AssignSeating mode.
+                tree.SelectedNode = tree.Nodes["Bride"].Nodes["Family"].Nodes[carters.Name];
+                Assert.Same(table, sa.HilightedTableInternal);
+                form.Controls.Remove(fd);
+                fd.Dispose();
+
+                fd.TickCount = 19;
+                typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fd.Timer, new object[] { EventArgs.Empty });
+                Assert.Equal(FloorObjectHilightMode.None, table.HilightMode & FloorObjectHilightMode.HilightInternal);
+            }
         }
 
         [Fact]

@@ -74,8 +74,8 @@ namespace SeatingArrangement {
 		}
 
 		public static bool operator==(AddressInfo lhs, AddressInfo rhs) {
-			if (object.ReferenceEquals(lhs, null) || object.ReferenceEquals(rhs, null))
-				return false;
+			if (object.ReferenceEquals(lhs, null))
+				return object.ReferenceEquals(rhs, null);
 
 			return lhs.Equals(rhs);
 		}

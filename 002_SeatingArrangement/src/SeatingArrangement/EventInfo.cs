@@ -88,6 +88,13 @@ namespace SeatingArrangement
             // handler never fires during construction.
             EventDefaultChanged +=
                 new ValueChangedDelegate(this_EventDefaultChanged);
+
+            // The default guest list is hooked up as the Guests setter does, so guest changes on
+            // a new event mark it modified.
+            guests.EventInfo = this;
+            guests.GuestPartyAdded += new GuestPartyAddEventHandler(guests_CollectionModified);
+            guests.GuestPartyModified += new GuestPartyAddEventHandler(guests_CollectionModified);
+            guests.GuestPartyRemoved += new GuestPartyAddEventHandler(guests_CollectionModified);
         }
 
         void this_EventDefaultChanged(object sender, ValueChangedEventArgs ea)

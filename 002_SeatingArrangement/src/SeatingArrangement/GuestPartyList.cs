@@ -126,8 +126,8 @@ namespace SeatingArrangement
 			this.guests.Add (gp);
 			if (eventInfo != null)
 				gp.EventInfo = eventInfo;
-			// The handler is never detached, including on removal or Clear, so a removed party
-			// that changes still raises GuestPartyModified from this list.
+			// RemoveGuestParty and Clear detach the handler again, so a party that has left the
+			// list no longer raises GuestPartyModified from it.
 			gp.GuestsInfoModified += new EventHandler (gp_GuestsInfoModified);
 
             // The key is lower-cased so "Family" and "family" count as one group; the casing of
@@ -160,9 +160,12 @@ namespace SeatingArrangement
         /// </summary>
         public void Clear()
         {
-            // Only the party list is emptied; the social group index and the handlers on each
-            // party are left as they are.
+            // The handlers on each party and the social group index go with the parties, so
+            // groups seen again are re-added and announced.
+            foreach (GuestParty gp in this.guests)
+                gp.GuestsInfoModified -= new EventHandler (gp_GuestsInfoModified);
             this.guests.Clear();
+            this.distinctSocialGroups.Clear();
         }
 
 		/// <summary>
@@ -354,6 +357,7 @@ namespace SeatingArrangement
 				// longer in the list.
 				this.UnseatGuests (gp);
 				this.guests.Remove (gp);
+				gp.GuestsInfoModified -= new EventHandler (gp_GuestsInfoModified);
 				if (this.GuestPartyRemovedEvent != null)
 					this.GuestPartyRemovedEvent (this, new GuestPartyEventArgs (gp));
 			}

@@ -151,6 +151,14 @@ namespace SeatingArrangement
             get { return eventInfo; }
             set
             {
+                // FloorDesigner sets this on every switch to AssignSeating, so the hooks on the
+                // previous value are removed first and each handler stays attached once.
+                if (eventInfo != null)
+                {
+                    eventInfo.EventInfoChanged -= new EventHandler(eventInfo_EventInfoChanged);
+                    eventInfo.EventDefaultChanged -= new ValueChangedDelegate(eventInfo_EventDefaultChanged);
+                    eventInfo.Guests.GuestPartyAdded -= new GuestPartyAddEventHandler(Guests_GuestPartyAdded);
+                }
                 eventInfo = value;
                 eventInfo.EventInfoChanged += new EventHandler(eventInfo_EventInfoChanged);
                 eventInfo.EventDefaultChanged += new ValueChangedDelegate(eventInfo_EventDefaultChanged);
@@ -197,6 +205,9 @@ namespace SeatingArrangement
             // including those the filters hid.
             if (eventInfo != null)
             {
+                eventInfo.EventInfoChanged -= new EventHandler(eventInfo_EventInfoChanged);
+                eventInfo.EventDefaultChanged -= new ValueChangedDelegate(eventInfo_EventDefaultChanged);
+
                 if (eventInfo.Guests != null)
                 {
                     eventInfo.Guests.GuestPartyAdded -= new GuestPartyAddEventHandler(Guests_GuestPartyAdded);
@@ -204,6 +215,15 @@ namespace SeatingArrangement
                     foreach (GuestParty gp in eventInfo.Guests.GuestParties)
                         gp.NumSeatedGuestsModified -= new EventHandler(gp_NumSeatedGuestsModified);
                 }                
+            }
+
+            // The table, timer and mode hooks go too, so a designer left in AssignSeating mode
+            // no longer calls this control.
+            if (disposing)
+            {
+                removeNotify();
+                if (floorDesigner != null)
+                    floorDesigner.ModeChanged -= new EventHandler(floorDesigner_ModeChanged);
             }
 
             if (disposing && (components != null))
@@ -273,8 +293,9 @@ namespace SeatingArrangement
                 node.ForeColor = Color.Gray;
 
             nodeSocialGroup.Nodes.Add(node);
-            // Add subscribes every party it adds. Dispose detaches from all parties in
-            // eventInfo.Guests.
+            // Every rebuild adds each party again, so the handler is removed before it is added
+            // and stays attached once. Dispose detaches from all parties in eventInfo.Guests.
+            gp.NumSeatedGuestsModified -= new EventHandler(gp_NumSeatedGuestsModified);
             gp.NumSeatedGuestsModified += new EventHandler(gp_NumSeatedGuestsModified);
             calcNumSeated(nodeSocialGroup);
         }
@@ -326,8 +347,8 @@ namespace SeatingArrangement
         private Image createImage(Brush brush)
         {
             Image image = new Bitmap(8, 8);
-            Graphics g = Graphics.FromImage(image);
-            g.FillRectangle(brush, new Rectangle(1, 1, 6, 6));
+            using (Graphics g = Graphics.FromImage(image))
+                g.FillRectangle(brush, new Rectangle(1, 1, 6, 6));
 
             return image;
         }
@@ -413,12 +434,11 @@ namespace SeatingArrangement
         {
             if (treeView1.Nodes.Count > 0)
             {
-                // The walk follows NextVisibleNode, so only expanded branches are searched. A
-                // party under a collapsed group yields null, the same as a party not in the tree.
-                // A node that is not a GroupsTreeNode ends the walk.
+                // The walk visits every node in tree order, so a party under a collapsed group is
+                // found too. A node that is not a GroupsTreeNode ends the walk.
                 for (GroupsTreeNode node = treeView1.Nodes[0] as GroupsTreeNode;
                     node != null;
-                    node = node.NextVisibleNode as GroupsTreeNode)
+                    node = nextNode(node) as GroupsTreeNode)
                 {
                     if (node.GuestParty == gp) return node;
                     if (node.TreeView.IsDisposed) Console.WriteLine("TreeView.IsDisposed");
@@ -426,6 +446,21 @@ namespace SeatingArrangement
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// The node after this one in tree order, expanded or not: its first child, else the next
+        /// sibling of it or of its nearest ancestor that has one.
+        /// </summary>
+        private static TreeNode nextNode(TreeNode node)
+        {
+            if (node.Nodes.Count > 0)
+                return node.Nodes[0];
+
+            while (node != null && node.NextNode == null)
+                node = node.Parent;
+
+            return (node == null) ? null : node.NextNode;
         }
 
         private void populateTreeView()
@@ -799,10 +834,14 @@ namespace SeatingArrangement
                                     break;
 
                                 case GroupsTreeNodeType.SocialGroup:
-                                    if ((gp.PrimaryGroup != gtn.Parent.Name) || (gp.SocialGroup != gtn.Name))
+                                    // A node made in Add is keyed by the social-or-age group and
+                                    // keeps the plain social group in Tag.
+                                    string socialGroup = (gtn.Tag as string) ?? gtn.Name;
+
+                                    if ((gp.PrimaryGroup != gtn.Parent.Name) || (gp.SocialGroup != socialGroup))
                                     {
                                         gp.PrimaryGroup = gtn.Parent.Name;
-                                        gp.SocialGroup = gtn.Name;
+                                        gp.SocialGroup = socialGroup;
                                         changed = true;
                                     }
                                     break;
