@@ -129,6 +129,8 @@ namespace SeatingArrangement.Tests
         public void ExportWritesHeaderAndOneRowPerParty()
         {
             EventInfo ei = loadSample();
+            // An unset (null) social group is exported as an empty field.
+            ei.Guests.Find("Michael and Susan Carter").SocialGroup = null;
 
             ExportUtility<GuestParty> export = new ExportUtility<GuestParty>();
             export.ExportableData = ei.Guests.GuestParties;
@@ -137,7 +139,7 @@ namespace SeatingArrangement.Tests
             Assert.Equal("Group Name\tAdults\tChildren\tPrimary Group\tSocial Group\tAge Group\tRSVP'd\tSeating Preferences\t"
                 + "Phone\tFax\tEmail\tAddress\tCity\tState\tZip\tCountry", lines[0]);
             Assert.Equal(ei.Guests.Count + 1, lines.Length);
-            Assert.Equal("Michael and Susan Carter\t2\t2\tBride\tFamily\tAdults\tTrue\tNone\t"
+            Assert.Equal("Michael and Susan Carter\t2\t2\tBride\t\tAdults\tTrue\tNone\t"
                 + "555-0102\t\tmcarter@example.com\t48 Elm Avenue\tSpringfield\tIL\t62704\tUSA", lines[2]);
         }
 

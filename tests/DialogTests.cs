@@ -187,11 +187,26 @@ namespace SeatingArrangement.Tests
             Assert.Equal(2, gp.NumAdults);
             Assert.Equal(2, gp.NumChildren);
 
-            // Editing an existing group selects its primary group by name.
+            // Editing an existing group selects its primary group by name, and saving it keeps
+            // the seating preference the user did not touch.
+            gp.SeatingPreferences = SeatingPreferences.NearExit;
             using (GuestPartyDialog dlg = new GuestPartyDialog())
             {
                 dlg.UpdateUserInterface(gp, false);
                 Assert.Equal(1, Find<ComboBox>(dlg.GetContentPanel(), "cbPrimaryGroup").SelectedIndex);
+                dlg.UpdateDataSource(gp);
+            }
+            Assert.Equal(SeatingPreferences.NearExit, gp.SeatingPreferences);
+        }
+
+        [Fact]
+        public void GuestPartyPanelSeededWithTheEventOnlyHasNoGuestsToEdit()
+        {
+            EventInfo ei = new EventInfo("Wedding");
+            using (GuestPartyDialog dlg = new GuestPartyDialog())
+            {
+                dlg.UpdateUserInterface(ei, true);
+                Assert.False(Find<Button>(dlg.GetContentPanel(), "btnEditGuests").Enabled);
             }
         }
 

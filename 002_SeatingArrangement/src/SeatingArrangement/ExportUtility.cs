@@ -104,7 +104,7 @@ namespace SeatingArrangement
                 if ( this.PropertyFormatting != null ) this.PropertyFormatting( this, formattedValue );
                 
                 if ( formattedValue.IsFormatted ) exportValueEntry = formattedValue.FormattedValue;
-                else exportValueEntry = this.portableProperties[ i ].PropertyInfo.GetValue( obj, null ).ToString();
+                else exportValueEntry = Convert.ToString( this.portableProperties[ i ].PropertyInfo.GetValue( obj, null ) );
 
                 sb.Append( exportValueEntry );
 

@@ -22,6 +22,13 @@ namespace SeatingArrangement
             {
                 components.Dispose();
             }
+            if (disposing && (eventInfo != null))
+            {
+                eventInfo.Guests.GuestPartyAdded          -= new GuestPartyAddEventHandler(Guests_GuestPartyAdded);
+                eventInfo.Guests.SocialGroupAdded         -= new EventHandler(Guests_SocialGroupAdded);
+                eventInfo.Guests.GuestPartyRemoved        -= new GuestPartyAddEventHandler(Guests_GuestPartyRemoved);
+                eventInfo.Guests.GuestPartyModified       -= new GuestPartyAddEventHandler(Guests_GuestPartyModified);
+            }
             base.Dispose(disposing);
         }
 
@@ -550,6 +557,7 @@ namespace SeatingArrangement
                         dataGridView1.InvalidateRow(e.RowIndex);
                     }
                 }
+                guestsInfoDialog.Dispose();
             }
         }
 
@@ -835,6 +843,19 @@ namespace SeatingArrangement
                         listColSocialGroup.Items.Add(socialGroup);
                     }
                     dataGridView1.Columns.Add(listColSocialGroup);
+                }
+                else
+                {
+                    // The columns added for an earlier event offer this event's groups.
+                    listColPrimaryGroup.DataSource = eventInfo.PrimaryGroups;
+                    socialGroups = eventInfo.Guests.GetDistinctSocialGroups();
+                    blSocialGroups.Clear();
+                    listColSocialGroup.Items.Clear();
+                    foreach (String group in socialGroups)
+                    {
+                        blSocialGroups.Add(group);
+                        listColSocialGroup.Items.Add(group);
+                    }
                 }
 
                 populateControl();

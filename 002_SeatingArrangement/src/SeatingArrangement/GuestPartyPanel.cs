@@ -190,12 +190,15 @@ namespace SeatingArrangement
                     cbSocialGroup.Text = group.SocialGroup;
                     cbAgeGroup.SelectedValue = group.AgeGroup;
                     cbPrimaryGroup.SelectedValue = group.PrimaryGroup;
+                    cbSeatingPreference.SelectedValue = group.SeatingPreferences;
                 }
 
                 // This runs last, so the party's own counts replace the values set above. The
                 // spinners are disabled if any guest was edited individually.
                 updateNumericUpDowns();
             }
+            // Guests can be edited only in a guest party the panel holds.
+            btnEditGuests.Enabled = (guestParty != null);
         }
 
         /// <summary>
@@ -260,8 +263,8 @@ You can also specify a Social Group to describe the group's affiliation to the e
 
         public void Validate(object sender, ValidationEventArgs vea)
         {
-            // Only an exactly empty string fails here. A name made only of spaces passes.
-            if (tbGroupName.Text == "")
+            // An empty name, or one made only of spaces, fails here.
+            if (tbGroupName.Text.Trim() == "")
             {
                 vea.IsValid = false;
                 vea.ErrorMessage =
@@ -310,6 +313,7 @@ If you do not wish to enter a group at this time, please click the Cancel button
                 // individually entered names survive a save.
                 isGuestInfoEdited = true;
             }
+            dlg.Dispose();
         }
 
         private void updateNumericUpDowns()

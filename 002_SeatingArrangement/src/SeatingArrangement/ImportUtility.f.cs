@@ -43,6 +43,12 @@ namespace SeatingArrangement
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            if (disposing && (brushRowHeaderText != null)) {
+                brushRowHeaderText.Dispose();
+            }
+            if (disposing && (stringFormatRowHeaderText != null)) {
+                stringFormatRowHeaderText.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -396,7 +402,7 @@ namespace SeatingArrangement
                         T importedRecord = (T)(Activator.CreateInstance(typeof(T)));
                         foreach (int columnIndex in importableColumns) {
                             FriendlyNamedProperty property = dataGridView1.Rows[0].Cells[columnIndex].Value as FriendlyNamedProperty;
-                            PropertyParsingEventArgs ea = new PropertyParsingEventArgs(property.PropertyInfo, dr.Cells[columnIndex].Value.ToString());
+                            PropertyParsingEventArgs ea = new PropertyParsingEventArgs(property.PropertyInfo, Convert.ToString(dr.Cells[columnIndex].Value));
                             if (property.IsRequired && (ea.InputValue.Trim() == "")) throw new ApplicationException(string.Format("Required field has no value: [{0}]", property.FriendlyName));
 							// Let the host do application specific parsing of the raw string
                             if (PropertyParsing != null) PropertyParsing(this, ea);
@@ -524,10 +530,13 @@ namespace SeatingArrangement
 			        }
 					// First Row is field names checkbox
 			        this.cbFirstRowContainsFieldNames.Enabled = true;
+					// Cleared first, so a box still checked from an earlier file applies to this one
+					this.cbFirstRowContainsFieldNames.Checked = false;
 					if(firstRowAreFieldNames) this.cbFirstRowContainsFieldNames.Checked = true;
         			this.btStart.Enabled = true;
                 }
             }
+            dlg.Dispose();
         }
         /// <summary>
         /// Convert string to some well known type.
@@ -564,7 +573,9 @@ namespace SeatingArrangement
 			if (t.IsEnum) {
 				try {
 					ea.ParsedValue = Enum.Parse(t, ea.InputValue);
-				} catch {} // Values that are not valid enum names are left unparsed
+				} catch { // Values that are not valid enum names fail the row
+					throw new ApplicationException(string.Format("Not a valid value for [{0}]: [{1}]", ea.PropertyInfo.Name, ea.InputValue));
+				}
 			}
 		}
 
