@@ -573,8 +573,8 @@ namespace SeatingArrangement
 			if (t.IsEnum) {
 				try {
 					ea.ParsedValue = Enum.Parse(t, ea.InputValue);
-				} catch { // Values that are not valid enum names fail the row
-					throw new ApplicationException(string.Format("Not a valid value for [{0}]: [{1}]", ea.PropertyInfo.Name, ea.InputValue));
+				} catch { // Values that are not valid enum names fail the row; a blank one is left unparsed
+					if (ea.InputValue.Trim() != "") throw new ApplicationException(string.Format("Not a valid value for [{0}]: [{1}]", ea.PropertyInfo.Name, ea.InputValue));
 				}
 			}
 		}
