@@ -1,83 +1,40 @@
+using System.Windows.Forms;
+using System.Drawing;
+
 namespace SeatingArrangement
 {
-    using System.Collections.Generic;
-    using System.Drawing;
-    using System.Windows.Forms;
-
     /// <summary>
-    /// A place holder object used only for determining spacing and limiting number
-    /// of tools per row.
+    /// Derives from <see cref="ToolStripButton"/> and represents a button found on the ToolBoxToolStrip
+    /// of the <see cref="SeatingChartControl"/>.
     /// </summary>
-    internal class ToolBoxItemPlaceHolder : ToolStripItem
+    public class ToolBoxButton : ToolStripButton
     {
-        public ToolBoxItemPlaceHolder()
+        /// <summary>
+        /// Creates a new instance of ToolBoxButton.
+        /// </summary>
+        public ToolBoxButton(ToolBoxTools tool)
         {
-            AutoSize = false;
-            Size = new Size(32, 32);
-            DisplayStyle = ToolStripItemDisplayStyle.None;
-            Enabled = false;
-            Tag = ToolBoxTools.None;
+            // AutoSize is off so that the fixed 36 by 36 size is kept and every tool button has
+            // the same square shape.
+            this.AutoSize = false;
+            this.Size = new Size(36, 36);
+            this.DisplayStyle = ToolStripItemDisplayStyle.Image;
+            this.Margin = new Padding(0, 1, 0, 2);
+            // The tool is stored in Tag, and ToolBoxTool casts it back, so a Tag set to anything
+            // else will make that cast throw.
+            this.Tag = tool;
         }
-    }
-
-    /// <summary>
-    /// A useful grouping of ToolBoxButton objects that is built from a ToolBoxElement and a mask
-    /// of the tools to include.  This standard collection then has helper methods and constructs
-    /// defined to act on all members collectively.
-    /// </summary>
-    public class ToolBoxButtonGroup : List<ToolBoxButton>
-    {
-        public ToolBoxButtonGroup(ToolBoxBase toolBox, ToolBoxTools toolsMask)
-        {
-            foreach (ToolStripItem tsi in toolBox.Items)
-            {
-                ToolBoxButton tbb = tsi as ToolBoxButton;
-                if (tbb != null)
-                {
-                    if ((tbb.ToolBoxTool & toolsMask) == tbb.ToolBoxTool)
-                        Add(tbb);
-                }
-            }
-        }
+        /// <summary>
+        /// Creates a new instance of ToolBoxButton.
+        /// </summary>
+        public ToolBoxButton() : this(ToolBoxTools.None) { }
 
         /// <summary>
-        /// This method is helpful for correctly behaving ToggleButtons.  This method
-        /// takes the affected button as a parameter and iterates through all buttons
-        /// in the group, forcing all Checked members to be false besides the one passed.
+        /// Gets the associated <see cref="ToolBoxTools">ToolBox</see> tool.
         /// </summary>
-        /// <param name="tbb"></param>
-        public void UncheckAllOtherButtons(ToolBoxButton tbb)
+        public ToolBoxTools ToolBoxTool
         {
-            foreach (ToolBoxButton anyTBB in this)
-            {
-                if (anyTBB != tbb)
-                {
-                    if (anyTBB.Checked)
-                    {
-                        anyTBB.Checked = false;
-                        anyTBB.Invalidate();
-                    }
-                }
-            }
-        }
-
-        /// <summary>
-        /// Enables or disables mouse functionality for all Buttons in the
-        /// group.
-        /// </summary>
-        /// <param name="value">True for enablement, false to disable.</param>
-        public void SetEnabled(bool value)
-        {
-            foreach (ToolBoxButton tbb in this) tbb.Enabled = value;
-        }
-
-        /// <summary>
-        /// Sets all buttons in the group to displayed or not displayed
-        /// </summary>
-        /// <param name="value">True to make visible, False to hide.</param>
-        public void SetVisible(bool value)
-        {
-            foreach (ToolBoxButton tbb in this) tbb.Visible = value;
+            get { return (ToolBoxTools)this.Tag; }
         }
     }
 }
