@@ -303,7 +303,7 @@ namespace SeatingArrangement
                                                        
             colImageSeated = new DataGridViewImageColumn();
             colImageSeated.Name             = "SeatedImage";
-            colImageSeated.Image            = Properties.Resources.IconBlank16;
+            colImageSeated.Image            = Resources.IconBlank16;
             colImageSeated.DataPropertyName = "IsSeated";
             dataGridView1.Columns.Add(colImageSeated);
             dataGridView1.Columns["SeatedImage"].HeaderText = "Seated";
@@ -580,9 +580,9 @@ namespace SeatingArrangement
             {
                 // Under Mono a row being added may still hold the column's default image.
                 if (gp != null && e.Value is Boolean && (Boolean)e.Value)
-                    e.Value = Properties.Resources.IconCheckMark16;
+                    e.Value = Resources.IconCheckMark16;
                 else
-                    e.Value = Properties.Resources.IconBlank16;
+                    e.Value = Resources.IconBlank16;
             }
             else if (dataGridView1[e.ColumnIndex,e.RowIndex].ReadOnly) 
             {
