@@ -104,14 +104,14 @@ namespace SeatingArrangement
             {
                 if (doOnlyIfNewer)
                 {
-                    System.Diagnostics.FileVersionInfo fvm_Installed = System.Diagnostics.FileVersionInfo.GetVersionInfo(sourceFilename);
+                    System.Diagnostics.FileVersionInfo fvm_Source = System.Diagnostics.FileVersionInfo.GetVersionInfo(sourceFilename);
                     System.Diagnostics.FileVersionInfo fvm_Executable = System.Diagnostics.FileVersionInfo.GetVersionInfo(ExecutableDllFilePath);
 
-                    Version v_Installed = new Version(fvm_Installed.FileVersion);
+                    Version v_Source = new Version(fvm_Source.FileVersion);
                     Version v_Executable = new Version(fvm_Executable.FileVersion);
 
                     //if equel or older than the bin version 
-                    if (v_Installed <= v_Executable) return;
+                    if (v_Source <= v_Executable) return;
                 }
                 File.Copy(ExecutableDllFilePath, ExecutableDllFilePath + ".bak", true);
             }
@@ -125,14 +125,14 @@ namespace SeatingArrangement
         /// </summary>
         static void updateDllFile()
         {
-            string[] downloadedPCG = Directory.GetFiles(DownloadedUpdatesFolder, DllFileName);
-            if (downloadedPCG.Length > 0)
+            string[] downloadedDllFiles = Directory.GetFiles(DownloadedUpdatesFolder, DllFileName);
+            if (downloadedDllFiles.Length > 0)
             {
                 try
                 {
                     //There can be only one downloaded installation file at a time.
 
-                    string fileName = downloadedPCG[0];
+                    string fileName = downloadedDllFiles[0];
 
                     if (isSignedLikeInstalledDll(fileName)) copyDllFileToExecutableFolder(fileName, true);
 
