@@ -61,8 +61,6 @@ namespace SeatingArrangement
                 Directory.CreateDirectory(DownloadedUpdatesFolder);
             }
 
-            bool copyNewDllFile = false;
-
             if (File.Exists(ExecutableDllFilePath))
             {
                 System.Diagnostics.FileVersionInfo fvm_Installed = System.Diagnostics.FileVersionInfo.GetVersionInfo(InstalledDllFilePath);
@@ -87,7 +85,7 @@ namespace SeatingArrangement
                 }
             }
 
-            if (copyNewDllFile || !File.Exists(ExecutableDllFilePath))
+            if (!File.Exists(ExecutableDllFilePath))
             {
                 copyDllFileToExecutableFolder(InstalledDllFilePath, true);
             }
@@ -176,8 +174,7 @@ namespace SeatingArrangement
         public static string CommonApplicationPath
         {
             get {
-                string commonAppDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Path.DirectorySeparatorChar + Application.ProductName;
-                return commonAppDataPath;
+                return Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + Path.DirectorySeparatorChar + Application.ProductName;
             }
         }
 
@@ -194,7 +191,7 @@ namespace SeatingArrangement
         /// </summary>
         public static string DllFileName
         {
-            get { return "SeatArrLib" + ".dll"; }
+            get { return "SeatArrLib.dll"; }
         }
 
         public static string ExecutableDllFolder
@@ -209,7 +206,7 @@ namespace SeatingArrangement
         public static string DownloadedUpdatesFolder
         {
             get {
-                return CommonApplicationPath + Path.DirectorySeparatorChar + "Bin" + Path.DirectorySeparatorChar + "Updates";
+                return ExecutableDllFolder + Path.DirectorySeparatorChar + "Updates";
             }
         }
 
@@ -220,7 +217,7 @@ namespace SeatingArrangement
         {
             get
             {
-                return CommonApplicationPath + Path.DirectorySeparatorChar + "Bin" + Path.DirectorySeparatorChar + DllFileName;
+                return ExecutableDllFolder + Path.DirectorySeparatorChar + DllFileName;
             }
         }
     }
