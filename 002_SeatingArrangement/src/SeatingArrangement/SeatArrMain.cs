@@ -1234,9 +1234,8 @@ namespace SeatingArrangement {
       }
 
       private void guestPartiesGridView_SelectedRowChanged( object sender, EventArgs e ) {
-         List<GuestParty> guestParties = this.guestPartiesGridView.SelectedGuestParties;
          // Delete is enabled only while at least one row is selected.
-         toolBox.ToolBoxButtonDeleteGuestParty.Enabled = guestParties.Count > 0;
+         toolBox.ToolBoxButtonDeleteGuestParty.Enabled = this.guestPartiesGridView.SelectedGuestParties.Count > 0;
       }
 
       private void mmiFileNew_Click( object sender, System.EventArgs e ) {
@@ -1434,8 +1433,7 @@ namespace SeatingArrangement {
             ofd.Filter = "FloorPlan XML File|*.xml";
             if( ofd.ShowDialog() == DialogResult.OK ) {
                string fname = ofd.FileName;
-               FloorPlanInfo floorPlanInfo = DataStore.LoadFloorPlanInfo( fname, false );
-               this.FloorPlanInfo = floorPlanInfo;
+               this.FloorPlanInfo = DataStore.LoadFloorPlanInfo( fname, false );
                // Old seat assignments are cleared once the imported plan has replaced the current
                // one.
                this.eventInfo.Guests.UnseatAllGuests();
@@ -1458,8 +1456,7 @@ namespace SeatingArrangement {
                ofd.Filter = "PNG or JPEG Image File (*.png; *.jpg)|*.png;*.jpg";
                if( ofd.ShowDialog() == DialogResult.OK ) {
                   string fname = ofd.FileName;
-                  Image img = Image.FromFile( fname );
-                  this.FloorPlanInfo.BackgroundImage = img;
+                  this.FloorPlanInfo.BackgroundImage = Image.FromFile( fname );
                   if( doShowConfirmation ) MessageBox.Show( "Imported Background Image From File", "Loaded File", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                }
             }
@@ -1514,8 +1511,7 @@ namespace SeatingArrangement {
          if( toggle != null ) {
             // The menu item does not check itself on click, so Checked still holds the old state
             // here. The IsTaskBarVisible setter then updates the check mark.
-            bool newVisible = !toggle.Checked;
-            this.IsTaskBarVisible = newVisible;
+            this.IsTaskBarVisible = !toggle.Checked;
          }
       }
 
@@ -1824,8 +1820,7 @@ namespace SeatingArrangement {
          }
       }
       private void toolBox_ToolBoxClicked( object source, ToolBoxToolClickedEventArgs e ) {
-         ToolBoxTools tool = e.Tool;
-         switch( tool ) {
+         switch( e.Tool ) {
             case ToolBoxTools.TaskManager:
                // Checked is read as the current visibility and inverted. The setter then sets the
                // button to match.
@@ -2527,9 +2522,8 @@ namespace SeatingArrangement {
       private void showPrintPreviewMailingLabels() {
          PrintMailingLabelsDialog dlg = new PrintMailingLabelsDialog();
          if( dlg.ShowDialog() == DialogResult.OK ) {
-            PrintMailingLabelsOptions option = dlg.SelectedOption;
             MailingLabelsPrinter printer = new MailingLabelsPrinter(this.eventInfo);
-            printer.Options = option;
+            printer.Options = dlg.SelectedOption;
             printer.PrintPreview();
          }
       }
