@@ -2203,7 +2203,7 @@ namespace SeatingArrangement {
                // Tables are laid out on a near-square grid. Example: 10 tables give ceil(sqrt(10))
                // = 4 per row and 10 / 4 = 2 rows. That is raised to 3 rows below, because 4 x 2 =
                // 8 cannot hold 10.
-               int tablesPerRow = (int)Math.Ceiling( Math.Sqrt( (double)totalTables) );
+               int tablesPerRow = (int)Math.Ceiling( Math.Sqrt( totalTables) );
                int tablesPerCol = totalTables / tablesPerRow;
 
                if( tablesPerRow * tablesPerCol < totalTables ) tablesPerCol++;
@@ -2468,7 +2468,7 @@ namespace SeatingArrangement {
             pageSettings.Landscape = true;
             printablePageSize = new Size( printablePageSize.Height, printablePageSize.Width );
          }
-         double aspectRatio = (double)currWorldSize.Width / (double)currWorldSize.Height;
+         double aspectRatio = (double)currWorldSize.Width / currWorldSize.Height;
 
          PrintFloorPlanDialog printDlg = new PrintFloorPlanDialog();
          printDlg.FloorPlanWorldSize = this.floorDesigner.floorPlan.WorldSize;
