@@ -2394,7 +2394,7 @@ namespace SeatingArrangement {
             dlg = new GuestPartyDialog( );
 
             if( gp == null ) {
-               int defNumAdults = this.EventInfo.GetDefaultInt( "GroupNumAdults" );
+               int defNumAdults = this.EventInfo.GetDefaultInt( EventInfo.DEFAULT_GROUP_NUMBER_ADULTS );
                gp = new GuestParty( "", defNumAdults, 0 ); 
                gp.EventInfo = this.EventInfo;
                isNewGroup = true;
