@@ -668,14 +668,10 @@ namespace SeatingArrangement
             get { return hilightedTablesExternal; }
             set
             {
-                SeaterFloorObject fo;
-
                 if (hilightedTablesExternal != null)
                 {
-                    foreach (SeaterFloorObject fo1 in hilightedTablesExternal)
+                    foreach (SeaterFloorObject fo in hilightedTablesExternal)
                     {
-                        fo = fo1;
-
                         // Tables kept in the new list are left alone, so their flag is not cleared
                         // and set again. A null value clears every table.
                         if ((value == null) || !value.Contains(fo))
@@ -689,9 +685,9 @@ namespace SeatingArrangement
 
                 if (hilightedTablesExternal != null)
                 {
-                    foreach (SeaterFloorObject fo2 in hilightedTablesExternal)
+                    foreach (SeaterFloorObject fo in hilightedTablesExternal)
                     {
-                        fo = fo2; fo.HilightMode |= FloorObjectHilightMode.HilightExternal;
+                        fo.HilightMode |= FloorObjectHilightMode.HilightExternal;
                     }
                 }
             }
