@@ -500,8 +500,7 @@ namespace SeatingArrangement
             Boolean    isDefault;
             foreach (GuestParty g in eventInfo.Guests)
             {
-                gp = g;
-                guests.Add(gp);
+                guests.Add(g);
             }
             this.guests.RaiseListChangedEvents = true;
             this.guests.ResetBindings();
@@ -612,10 +611,9 @@ namespace SeatingArrangement
                 String socialGroup;
                 foreach (String sg in blSocialGroups)
                 {
-                    socialGroup = sg;
-                    if (String.Compare(socialGroup,formattedValue,true) == 0)
+                    if (String.Compare(sg,formattedValue,true) == 0)
                     {
-                        toEqualSocialGroup = socialGroup;
+                        toEqualSocialGroup = sg;
                         break;
                     }
                 }
@@ -668,11 +666,9 @@ namespace SeatingArrangement
                 if (comboCell.Items.IndexOf(socialGroup) == -1 || comboColumn.Items.IndexOf(socialGroup) == -1)
                 {
                     List<String> items = new List<String>(comboColumn.Items.Count + 1);
-                    string item;
                     foreach (object o in comboColumn.Items)
                     {
-                        item = (String)o;
-                        items.Add(item);
+                        items.Add((String)o);
                     }
                     items.Add(socialGroup);
                     items.Sort();
@@ -680,9 +676,8 @@ namespace SeatingArrangement
                     comboColumn.Items.Clear();
                     foreach (String s in items)
                     {
-                        item = s;
-                        comboCell.Items.Add(item);
-                        comboColumn.Items.Add(item);
+                        comboCell.Items.Add(s);
+                        comboColumn.Items.Add(s);
                     }
                 }
             }
@@ -827,11 +822,9 @@ namespace SeatingArrangement
                     // The Social Groups are maintained in the EventInfo object.
                     // Make a unique DataSource copy for control independance.
                     socialGroups = eventInfo.Guests.GetDistinctSocialGroups();
-                    String socialGroup;
                     foreach (String group in socialGroups)
                     {
-                        socialGroup = group;
-                        blSocialGroups.Add(socialGroup);
+                        blSocialGroups.Add(group);
                     }
                     listColSocialGroup = new DataGridViewComboBoxColumn();
                     listColSocialGroup.Name = "ListSocialGroup";
@@ -839,8 +832,7 @@ namespace SeatingArrangement
                     listColSocialGroup.DataPropertyName = "SocialGroup";
                     foreach (String group in socialGroups)
                     {
-                        socialGroup = group;
-                        listColSocialGroup.Items.Add(socialGroup);
+                        listColSocialGroup.Items.Add(group);
                     }
                     dataGridView1.Columns.Add(listColSocialGroup);
                 }
