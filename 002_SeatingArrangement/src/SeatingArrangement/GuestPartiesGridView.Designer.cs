@@ -367,8 +367,7 @@ namespace SeatingArrangement
         {
             if (eventInfo == null) return;
 
-            GuestPartyList gpList = eventInfo.Guests;
-            gpList.SortByGroups();
+            eventInfo.Guests.SortByGroups();
         }
 
         /// <summary>
@@ -378,8 +377,7 @@ namespace SeatingArrangement
         {
             if (eventInfo == null) return;
 
-            GuestPartyList gpList = eventInfo.Guests;
-            gpList.SortByName();
+            eventInfo.Guests.SortByName();
         }
         #endregion
 
