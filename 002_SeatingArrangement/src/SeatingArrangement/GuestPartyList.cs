@@ -174,8 +174,7 @@ namespace SeatingArrangement
 		/// <returns>The count of all guests not in <see cref="AgeGroup.Children">Children</see>.</returns>
 		public int CountAdults (bool isRsvpOnly)
 		{
-			int count = this.countGuests (AgeGroup.ChildrenWithParents | AgeGroup.YoungAdults | AgeGroup.Adults | AgeGroup.Elderly, isRsvpOnly);
-			return count;
+			return this.countGuests (AgeGroup.ChildrenWithParents | AgeGroup.YoungAdults | AgeGroup.Adults | AgeGroup.Elderly, isRsvpOnly);
 		}
 
 		/// <summary>
@@ -184,8 +183,7 @@ namespace SeatingArrangement
 		/// <returns>The count of all <see cref="AgeGroup.ChildBig">Children</see> or <see cref="AgeGroup.ChildLittle">Babies</see></returns>
 		public int CountChildren (bool isRsvpOnly)
 		{
-			int count = this.countGuests (AgeGroup.Children, isRsvpOnly);
-			return count;
+			return this.countGuests (AgeGroup.Children, isRsvpOnly);
 		}
 
 		/// <summary>
@@ -194,8 +192,7 @@ namespace SeatingArrangement
 		/// <returns>The count of all <see cref="AgeGroup">ages</see>.</returns>
 		public int CountGuests (bool isRsvpOnly)
 		{
-			int count = this.countGuests (AgeGroup.Children | AgeGroup.ChildrenWithParents | AgeGroup.YoungAdults | AgeGroup.Adults | AgeGroup.Elderly, isRsvpOnly);
-			return count;
+			return this.countGuests (AgeGroup.Children | AgeGroup.ChildrenWithParents | AgeGroup.YoungAdults | AgeGroup.Adults | AgeGroup.Elderly, isRsvpOnly);
 		}
 
         /// <summary>
