@@ -149,7 +149,7 @@ namespace SeatingArrangement
             if (state is EventInfo)
             {
                 EventInfo ei = (EventInfo)state;
-                nudAdults.Value = ei.GetDefaultInt("GroupNumAdults");
+                nudAdults.Value = ei.GetDefaultInt(EventInfo.DEFAULT_GROUP_NUMBER_ADULTS);
             }
             else
             {
@@ -172,7 +172,7 @@ namespace SeatingArrangement
                     // anything other than the number of adults
                     if (group.EventInfo != null)
                     {
-                        nudAdults.Value = group.EventInfo.GetDefaultInt("GroupNumAdults");
+                        nudAdults.Value = group.EventInfo.GetDefaultInt(EventInfo.DEFAULT_GROUP_NUMBER_ADULTS);
                     }
                 }
                 else
