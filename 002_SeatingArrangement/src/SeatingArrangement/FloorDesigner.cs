@@ -445,8 +445,7 @@ namespace SeatingArrangement {
             if (this.rulerV != null && this.rulerV.Visible) width -=  (rulerV.Thickness - 3);
             if (this.toolBox != null && this.toolBox.Visible) width -= toolBox.Width ;
             if (this.seatingAssigner != null && this.seatingAssigner.Visible) width -= seatingAssigner.Width ;
-            Size s = new Size(width, height);
-            return s;
+            return new Size(width, height);
         }
 
         internal void floorObject_PropertiesChanged(object o, System.EventArgs e)
