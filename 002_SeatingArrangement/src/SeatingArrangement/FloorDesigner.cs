@@ -243,7 +243,6 @@ namespace SeatingArrangement {
         {
             if (foTable == null ) return;
             
-            int numSeats = gp.GetNumGuestsSeated(this.eventInfo.IsSeatChildrenSeperately) ;
             if (gp.GetTable() == foTable) return ;
             // Moving a party that is seated elsewhere needs a Yes; answering No leaves it where it
             // is.
