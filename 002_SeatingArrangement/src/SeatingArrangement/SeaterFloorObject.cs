@@ -37,9 +37,9 @@ namespace SeatingArrangement
                 if ( EventInfo != null ) {
                     int seats = 0;
                     if ( Shape == FloorObjectShape.Rectangle )
-                        seats = EventInfo.GetDefaultInt( "TableRectSeats" );
+                        seats = EventInfo.GetDefaultInt( EventInfo.TABLE_RECT_SEATS );
                     else if ( Shape == FloorObjectShape.Round )
-                        seats = EventInfo.GetDefaultInt( "TableOvalSeats" );
+                        seats = EventInfo.GetDefaultInt( EventInfo.TABLE_OVAL_SEATS );
                     // A shape other than Rectangle or Round sets the seat count to zero here,
                     // which also unseats everyone.
                     NumSeats = seats;
