@@ -70,9 +70,6 @@ namespace SeatingArrangement
                         break;
                 }
             } else if ( obj.GetType() == typeof( SelectedFloorObjects ) ) {
-                SelectedFloorObjects sfo = ( SelectedFloorObjects ) obj;
-                SelectedFloorObjects oldsfo = new SelectedFloorObjects();
-
                 switch ( type ) {
                     case CommandType.FloorObjectLocation:
                         // For a group of selected objects, the location value is a relative move,
