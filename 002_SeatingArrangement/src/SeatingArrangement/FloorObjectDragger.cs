@@ -69,10 +69,8 @@ namespace SeatingArrangement
 				if(!selectedFloorObjects[i].IsAnchored)
 					selectedFloorObjects[i].Location += size;
 
-			Rectangle formerRect = selectedFloorObjects.BoundingRectangle;
-
 			Rectangle rect = selectedFloorObjects.InvalidRectangle;
-			Rectangle rect2 = selectedFloorObjects.CalcBounds();
+			selectedFloorObjects.CalcBounds();
 			rect = Rectangle.Union(rect, selectedFloorObjects.InvalidRectangle);
 
 			location = point;
@@ -103,7 +101,7 @@ namespace SeatingArrangement
 						sfos.RemoveAt(i--);
 
 				ConcreteCommand command = new ConcreteCommand(sfos, CommandType.FloorObjectLocation, size);
-				floorPlan.CommandHistory.Add(@command);
+				floorPlan.CommandHistory.Add(command);
 			}
 
 			// Releases the cursor clip and capture set in the constructor.
