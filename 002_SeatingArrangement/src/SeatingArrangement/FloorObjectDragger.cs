@@ -44,24 +44,21 @@ namespace SeatingArrangement
 			int offX = point.X - location.X;
 			int offY = point.Y - location.Y;
 
-			int offX2 = offX;
-			int offY2 = offY;
-
 			// The offset is clamped so the selection's bounds stay inside the plan; anchored
 			// objects do not move.
-			if(selectedFloorObjects.BoundsLeft+offX2<0)
-				offX2 = -selectedFloorObjects.BoundsLeft;
+			if(selectedFloorObjects.BoundsLeft+offX<0)
+				offX = -selectedFloorObjects.BoundsLeft;
 
-			if(selectedFloorObjects.BoundsRight+offX2>floorPlan.Width)
-				offX2 = floorPlan.Width-selectedFloorObjects.BoundsRight;
+			if(selectedFloorObjects.BoundsRight+offX>floorPlan.Width)
+				offX = floorPlan.Width-selectedFloorObjects.BoundsRight;
 
-			if(selectedFloorObjects.BoundsTop+offY2<0)
-				offY2 = -selectedFloorObjects.BoundsTop;
+			if(selectedFloorObjects.BoundsTop+offY<0)
+				offY = -selectedFloorObjects.BoundsTop;
 
-			if(selectedFloorObjects.BoundsBottom+offY2>floorPlan.Height)
-				offY2 = floorPlan.Height-selectedFloorObjects.BoundsBottom;
+			if(selectedFloorObjects.BoundsBottom+offY>floorPlan.Height)
+				offY = floorPlan.Height-selectedFloorObjects.BoundsBottom;
 
-			Size size = new Size(offX2, offY2);			
+			Size size = new Size(offX, offY);			
 			if(size.IsEmpty)
 				return;
 
