@@ -38,8 +38,6 @@ namespace SeatingArrangement
             double worldWidth,
             double worldHeight)
         {
-            Size s;
-
             int width = (int)FloorUnitConverter.ToSmallUnit(
                     type,
                     worldWidth);
@@ -48,9 +46,7 @@ namespace SeatingArrangement
                 type,
                 worldHeight);
 
-            s = new Size(width, height);
-
-            return s;
+            return new Size(width, height);
         }
 
         /// <summary>
