@@ -105,7 +105,7 @@ namespace SeatingArrangement
                     // "20". Because the step is rounded down, labels appear only where a step
                     // lands exactly on a multiple of 120.
                     if ( ( hPos - basePoint ) % 120 == 0 && hPos > basePoint ) {
-                        string drawString = ( ( hPos - basePoint ) / zoomLevel / 12f ).ToString( "#.##" );
+                        string drawString = ( ( hPos - basePoint ) / zoomLevel / FloorUnitConverter.AmericanDiv ).ToString( "#.##" );
                         PointF pf = new PointF( hPos - 3, thickness / 2 );
                         g.DrawString( drawString, Font, Brushes.Black, pf, sfCenter );
                     } else {
@@ -121,7 +121,7 @@ namespace SeatingArrangement
                 g.TranslateTransform( scrollPosition, 0 );
                 for ( int vPos = basePoint; vPos <= length * zoomLevel; vPos += ( int ) ( 60f * zoomLevel ) ) {
                     if ( ( vPos - basePoint ) % 120 == 0 && vPos > basePoint ) {
-                        string drawString = ( ( vPos - basePoint ) / zoomLevel / 12f ).ToString( "#.##" );
+                        string drawString = ( ( vPos - basePoint ) / zoomLevel / FloorUnitConverter.AmericanDiv ).ToString( "#.##" );
                         PointF pf = new PointF( -vPos, thickness / 2 - 2 );
                         g.DrawString( drawString, Font, Brushes.Black, pf, sfCenter );
                     } else {
