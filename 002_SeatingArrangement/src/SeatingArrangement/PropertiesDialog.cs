@@ -26,7 +26,6 @@ namespace SeatingArrangement {
 			btOk.DialogResult = DialogResult.None;
 
 			HelpText = "";
-			Size s = helpPanel.Size;
 			helpPanel.Width = 240;
 			pnlContents.ControlAdded += pnlContents_ControlAdded;
 
@@ -71,7 +70,6 @@ namespace SeatingArrangement {
 				pnlButtons.Width = pnlContents.Width;
 			}
 
-			int helpPanelWidth = splitContainer1.Width - splitContainer1.SplitterDistance;
 			int w = pnlContents.Width + helpPanel.Width +
 				splitContainer1.Panel1.Padding.Horizontal + splitContainer1.Panel2.Padding.Horizontal;
 
