@@ -24,7 +24,6 @@ namespace SeatingArrangement
 
             Graphics g = pe.Graphics;
             Brush b = new SolidBrush(this.BackColor);
-            Pen pen = new Pen(this.ForeColor);
             g.FillRectangle(b, this.ClientRectangle);
             // The border and cross use Pens.Black, so ForeColor does not change them.
             g.DrawRectangle(Pens.Black, 0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1);
@@ -32,7 +31,6 @@ namespace SeatingArrangement
             g.DrawLine(Pens.Black, this.ClientSize.Width - 1, 0, 0, this.ClientSize.Height - 1);
 
             b.Dispose();
-            pen.Dispose();
         }
 
         protected override void Dispose(bool disposing)
