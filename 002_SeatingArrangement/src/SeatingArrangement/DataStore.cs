@@ -488,8 +488,8 @@ namespace SeatingArrangement
                     {
                         switch (sfo.Shape)
                         {
-                            case FloorObjectShape.Rectangle: sfo.NumSeats = ei.GetDefaultInt("TableRectSeats"); break;
-                            case FloorObjectShape.Round: sfo.NumSeats = ei.GetDefaultInt("TableOvalSeats"); break;
+                            case FloorObjectShape.Rectangle: sfo.NumSeats = ei.GetDefaultInt(EventInfo.TABLE_RECT_SEATS); break;
+                            case FloorObjectShape.Round: sfo.NumSeats = ei.GetDefaultInt(EventInfo.TABLE_OVAL_SEATS); break;
                         }
                     }
                 }
