@@ -40,8 +40,7 @@ namespace SeatingArrangement
         public static Version GetAssemblyVersion(Assembly assembly)
         {
             AssemblyName assemblyName = new AssemblyName(assembly.FullName);
-            Version version = assemblyName.Version;
-            return version;
+            return assemblyName.Version;
         }
 
         /// <summary>
@@ -519,12 +518,10 @@ namespace SeatingArrangement
         }
         public static FloorPlanInfo    LoadFloorPlanInfo   (string path, bool doPreserveFloorObjectIds)
         {
-            FloorPlanInfo fpi;
             XmlDocument xml = new XmlDocument();
             xml.XmlResolver = null;
             xml.Load(path);
-            fpi = ReadFloorPlanInfo(xml, doPreserveFloorObjectIds);
-            return fpi;
+            return ReadFloorPlanInfo(xml, doPreserveFloorObjectIds);
         }
         public static AddressInfo      ParseAddress        (XmlNode addressNode)
         {
@@ -592,14 +589,10 @@ namespace SeatingArrangement
         }
         public static PrimaryGroup     ParsePrimaryGroup   (XmlNode xn)
         {
-            PrimaryGroup pg;
-
             string groupName = xn.Attributes["Name"].Value;
             string colorTxt = xn.Attributes["Color"].Value;
 
-            pg = new PrimaryGroup (groupName, Color.FromName(colorTxt));
-
-            return pg;
+            return new PrimaryGroup (groupName, Color.FromName(colorTxt));
         }
 
 
@@ -739,9 +732,8 @@ namespace SeatingArrangement
                 else
                     sb.Append(c);
             }
-            string ret = sb.ToString();
 
-            return ret;
+            return sb.ToString();
         }
 
     }
