@@ -14,11 +14,11 @@ namespace SeatingArrangement
 
 		static EnumList()
 		{
-			string[] strArray = Enum.GetNames(typeof(T));
-			list = new List<EnumNameValue<T>>(strArray.Length);
-			for (int i = 0; i < strArray.Length; i++)
+			string[] names = Enum.GetNames(typeof(T));
+			list = new List<EnumNameValue<T>>(names.Length);
+			for (int i = 0; i < names.Length; i++)
 			{
-				list.Add(new EnumNameValue<T>(strArray[i]));
+				list.Add(new EnumNameValue<T>(names[i]));
 			}
 		}
 
