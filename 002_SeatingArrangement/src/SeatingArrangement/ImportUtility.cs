@@ -232,7 +232,7 @@ namespace SeatingArrangement
 
         #endregion
 
-        #region Propech
+        #region Events
 
         public event PropertyParsingEventHandler PropertyParsing;
         #endregion
