@@ -98,12 +98,12 @@ namespace SeatingArrangement
             {
                 string exportValueEntry;
 
-                PropertyFormattingEventArgs formattedValue = new PropertyFormattingEventArgs( this.portableProperties[ i ].PropertyInfo,
+                PropertyFormattingEventArgs ea = new PropertyFormattingEventArgs( this.portableProperties[ i ].PropertyInfo,
                         ( this.portableProperties[ i ].PropertyInfo.GetValue( obj, null ) ) );
                 
-                if ( this.PropertyFormatting != null ) this.PropertyFormatting( this, formattedValue );
+                if ( this.PropertyFormatting != null ) this.PropertyFormatting( this, ea );
                 
-                if ( formattedValue.IsFormatted ) exportValueEntry = formattedValue.FormattedValue;
+                if ( ea.IsFormatted ) exportValueEntry = ea.FormattedValue;
                 else exportValueEntry = Convert.ToString( this.portableProperties[ i ].PropertyInfo.GetValue( obj, null ) );
 
                 sb.Append( exportValueEntry );
