@@ -182,8 +182,7 @@ namespace SeatingArrangement
 			{
 				for( int col=0; col < colsPerPage; col++ ) // col
 				{
-					ref Point pt = ref offsetArray[ ( row * colsPerPage ) + col ];
-					pt = new Point( col * cardSize.Width, row * cardSize.Height );
+					offsetArray[ ( row * colsPerPage ) + col ] = new Point( col * cardSize.Width, row * cardSize.Height );
 				}
 			}
 			return offsetArray;
@@ -195,8 +194,7 @@ namespace SeatingArrangement
 
 			for( int i=0; i < cardsBoundsArray.Length; i++ )
 			{
-				ref Rectangle rect = ref cardsBoundsArray[ i ];
-				rect = new Rectangle( Offsets[ i ], cardSize );
+				cardsBoundsArray[ i ] = new Rectangle( Offsets[ i ], cardSize );
 			}
 			return cardsBoundsArray;
 		}
@@ -204,8 +202,7 @@ namespace SeatingArrangement
 		protected Rectangle getCardBounds( int cardNumberThisPage )
 		{
 			Point ptOffset = this.getOffsetPoint( cardNumberThisPage );
-			Rectangle rect = new Rectangle( ptOffset.X, ptOffset.Y, cardSize.Width, cardSize.Height );
-			return rect;
+			return new Rectangle( ptOffset.X, ptOffset.Y, cardSize.Width, cardSize.Height );
 		}
 
 		protected Point getOffsetPoint( int cardNumberThisPage )
