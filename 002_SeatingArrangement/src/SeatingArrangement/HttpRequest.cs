@@ -128,11 +128,11 @@ namespace SeatingArrangement
 				}
 
 				response = (HttpWebResponse)r.GetResponse();
-				using (Stream Answer = response.GetResponseStream())
+				using (Stream responseStream = response.GetResponseStream())
 				{
-					using (StreamReader _Answer = new StreamReader(Answer, System.Text.Encoding.UTF8))
+					using (StreamReader responseReader = new StreamReader(responseStream, System.Text.Encoding.UTF8))
 					{
-						strResults = _Answer.ReadToEnd();
+						strResults = responseReader.ReadToEnd();
 					}
 				}
 			}
