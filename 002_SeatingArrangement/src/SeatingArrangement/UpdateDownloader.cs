@@ -70,9 +70,9 @@ namespace SeatingArrangement {
         }
         private void this_Load(object sender, EventArgs e) {
             if (program != null) { 
-                Point myMiddle = new Point(program.Left + program.Width/2, program.Top + program.Height/2);
-                this.Top = myMiddle.Y - this.Height/2;
-                this.Left = myMiddle.X - this.Width/2;
+                Point parentCenter = new Point(program.Left + program.Width/2, program.Top + program.Height/2);
+                this.Top = parentCenter.Y - this.Height/2;
+                this.Left = parentCenter.X - this.Width/2;
             }
         }
         private void timer1_Tick(object sender, EventArgs e) {
