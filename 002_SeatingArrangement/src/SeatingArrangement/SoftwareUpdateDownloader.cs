@@ -278,7 +278,7 @@ namespace SeatingArrangement
                     // Load DLL, when it is signed with this library's key
                     byte[] dataRead = e.Result;
                     if ( !SoftwareUpdateChecker.IsSignedLikeThisLibrary( dataRead ) ) throw new BadImageFormatException();
-                    Assembly a = Assembly.Load( dataRead );
+                    Assembly.Load( dataRead );
 
                     // If Loaded then save out data
                     System.IO.File.WriteAllBytes( SeatArrMain.DownloadedUpdatesFilePath, dataRead );

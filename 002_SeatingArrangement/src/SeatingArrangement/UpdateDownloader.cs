@@ -126,7 +126,7 @@ namespace SeatingArrangement {
                 try {
                     byte[] buf = e.Result;
                     if (!SoftwareUpdateChecker.IsSignedLikeThisLibrary(buf)) throw new System.BadImageFormatException();
-                    System.Reflection.Assembly assembly = System.Reflection.Assembly.Load(buf);
+                    System.Reflection.Assembly.Load(buf);
                     System.IO.File.WriteAllBytes(SeatArrMain.DownloadedUpdatesFilePath, buf);
                     lblOutput.Text = "A software update was successfully downloaded.  GalteTor will be updated " +
                         "the next time that you run it." +
