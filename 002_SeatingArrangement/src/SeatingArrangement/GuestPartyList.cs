@@ -180,7 +180,7 @@ namespace SeatingArrangement
 		/// <summary>
 		/// Counts the total number of children.
 		/// </summary>
-		/// <returns>The count of all <see cref="AgeGroup.ChildBig">Children</see> or <see cref="AgeGroup.ChildLittle">Babies</see></returns>
+		/// <returns>The count of all <see cref="AgeGroup.Children">Children</see>.</returns>
 		public int CountChildren (bool isRsvpOnly)
 		{
 			return this.countGuests (AgeGroup.Children, isRsvpOnly);
@@ -421,7 +421,7 @@ namespace SeatingArrangement
 		/// <summary>
 		/// Gets a loosely-typed enumerator of Guest Parties.
 		/// </summary>
-		/// <returns><see cref="IEnumerator">IEnumerator</see></returns>
+		/// <returns><see cref="System.Collections.IEnumerator">IEnumerator</see></returns>
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
 		{
 			return this.guests.GetEnumerator();

@@ -4,8 +4,8 @@ using System.Drawing;
 namespace SeatingArrangement
 {
     /// <summary>
-    /// Derives from <see cref="ToolStripButton"/> and represents a button found on the ToolBoxToolStrip
-    /// of the <see cref="SeatingChartControl"/>.
+    /// Derives from <see cref="ToolStripButton"/> and represents a button found on a tool box,
+    /// a <see cref="ToolBoxBase"/>.
     /// </summary>
     public class ToolBoxButton : ToolStripButton
     {

@@ -21,7 +21,7 @@ namespace SeatingArrangement
     }
 
     /// <summary>
-    /// A useful grouping of ToolBoxButton objects that is built from a ToolBoxElement and a mask
+    /// A useful grouping of ToolBoxButton objects that is built from a ToolBoxBase and a mask
     /// of the tools to include.  This standard collection then has helper methods and constructs
     /// defined to act on all members collectively.
     /// </summary>
