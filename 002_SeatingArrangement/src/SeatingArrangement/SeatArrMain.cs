@@ -2029,13 +2029,13 @@ namespace SeatingArrangement {
          get { return CommonApplicationPath + Path.DirectorySeparatorChar + "Bin"; }
       }
       public static string DownloadedUpdatesFolder {
-         get { return CommonApplicationPath + Path.DirectorySeparatorChar + "Bin" + Path.DirectorySeparatorChar + "Updates"; }
+         get { return ExecutableDllFolder + Path.DirectorySeparatorChar + "Updates"; }
       }
       public static string DownloadedUpdatesFilePath {
-         get { return CommonApplicationPath + Path.DirectorySeparatorChar + "Bin" + Path.DirectorySeparatorChar + "Updates" + Path.DirectorySeparatorChar + DllFileName; }
+         get { return DownloadedUpdatesFolder + Path.DirectorySeparatorChar + DllFileName; }
       }
       public static string ExecutableDllFilePath {
-          get { return CommonApplicationPath + Path.DirectorySeparatorChar + "Bin" + Path.DirectorySeparatorChar + DllFileName; }
+          get { return ExecutableDllFolder + Path.DirectorySeparatorChar + DllFileName; }
       }
       public static string RegistrationFilePath {
          get { return Path.Combine( ExecutableDllFolder, "SeatArrReg.dll" ); }
